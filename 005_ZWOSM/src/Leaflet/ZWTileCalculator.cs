@@ -1,0 +1,28 @@
+using NetTopologySuite.Geometries;
+using OSM.Leaflet;
+using ZwSoft.ZwCAD.Geometry;
+using Point = ZwSoft.ZwCAD.Geometry.Point3d;
+
+
+namespace ZW_OSM.Leaflet {
+    class ZWTileCalculator {
+        internal static OSM.Leaflet.Tile CalculateTile(OSM.Leaflet.Tile tile, Point3d OldTileMin, Point3d target) {
+            var offset = target - OldTileMin;
+            var offX = (int)System.Math.Floor(offset.X / 10);
+            var offY =((int)System.Math.Floor(offset.Y / 10)) * (-1);
+
+            return new OSM.Leaflet.Tile(tile.X + offX, tile.Y + offY, tile.Zoom);
+        }
+
+
+        internal static Point3d Position(
+            Tile tile, Point3d OldTileMin, Point3d target
+         ) {
+            var offset = target - OldTileMin;
+            var offX = ((int)System.Math.Floor(offset.X / 10)) * 10;
+            var offY = ((int)System.Math.Floor(offset.Y / 10)) * 10;
+            return OldTileMin + new Vector3d(offX, offY, 0);
+
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using GIS.Model;
+using Library;
+
+namespace WMS
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+        }
+    }
+}

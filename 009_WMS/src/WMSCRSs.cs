@@ -1,0 +1,103 @@
+using DotSpatial.Projections;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace WMS
+{
+    public class WMSCRSs
+    {
+        List<WMSCoordinates> _CRSs;
+
+        public WMSCRSs()
+        {
+            _CRSs = new List<WMSCoordinates>();
+        }
+
+        public WMSCRSs(WMSCoordinates l)
+        {
+            _CRSs = new List<WMSCoordinates>();
+            _CRSs.Add(l);
+        }
+
+        public int Count
+        {
+            get
+            {
+                return this._CRSs.Count;
+            }
+        }
+
+        public WMSCoordinates this[int key]
+        {
+            get { return _CRSs[key]; }
+            set { _CRSs[key] = value; }
+        }
+
+        public WMSCoordinates this[string key]
+        {
+            get
+            {
+                foreach (var style in _CRSs)
+                {
+                    if (style.Value().Equals(key, StringComparison.InvariantCultureIgnoreCase))
+                        return style;
+                }
+                throw new KeyNotFoundException();
+            }
+        }
+
+        public void Add(WMSCoordinates layer)
+        {
+            _CRSs.Add(layer);
+        }
+
+        public List<string> Names
+        {
+            get
+            {
+                List<string> strings = new List<string>();
+
+                for (int i = 0; i < _CRSs.Count; i++)
+                {
+                    WMSCoordinates val = _CRSs[i];
+                    strings.Add(val.Value());
+                }
+
+                return strings;
+            }
+        }
+
+        public List<ProjectionInfo> Projections
+        {
+            get
+            {
+                List<ProjectionInfo> result = new List<ProjectionInfo>();
+
+                _CRSs.ForEach(n =>
+                {
+                    WMSEPSG epsg = n as WMSEPSG;
+
+                    if (epsg != null)
+                        result.Add(ProjectionInfo.FromEpsgCode(epsg.Code));
+
+                });
+
+                return result;
+            }
+        }
+
+        public ProjectionInfo DefaultProjection
+        {
+            get
+            {
+                return ProjectionInfo.FromEpsgCode(4326);
+            }
+        }
+
+        public override string ToString()
+        {
+            return String.Join(",", Names);
+        }
+    }
+}

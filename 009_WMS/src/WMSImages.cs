@@ -1,0 +1,100 @@
+using GIS.Model;
+using System;
+using System.Collections.Generic;
+
+namespace WMS
+{
+    public class WMSImages : GisParam
+    {
+        List<WMSImage> _images;
+
+        public int Count
+        {
+            get
+            {
+                return this._images.Count;
+            }
+        }
+
+        public WMSImage this[int key]
+        {
+            get { return _images[key]; }
+            set { _images[key] = value; }
+        }
+
+        public WMSImage this[string key]
+        {
+            get
+            {
+                foreach (var style in _images)
+                {
+                    if (style.Value().Equals(key, StringComparison.InvariantCultureIgnoreCase))
+                        return style;
+                }
+                throw new KeyNotFoundException();
+            }
+        }
+
+        public void Add(WMSImage layer)
+        {
+            _images.Add(layer);
+        }
+
+        public WMSImages()
+        {
+            _images = new List<WMSImage>();
+        }
+
+        public WMSImages(WMSImage l)
+        {
+            _images = new List<WMSImage>();
+            _images.Add(l);
+        }
+
+        public override string Label()
+        {
+            return "IMAGES";
+        }
+
+        public override string Value()
+        {
+            String val = "";
+
+            if (_images == null)
+                return val;
+            if (_images.Count == 0)
+                return val;
+
+            val = _images[0].Value();
+
+            for (int i = 1; i < _images.Count; i++)
+                val += "," + _images[i].Value();
+
+            return val;
+        }
+
+        public List<string> Names
+        {
+            get
+            {
+                List<string> strings = new List<string>();
+
+                for (int i = 0; i < _images.Count; i++)
+                {
+                    WMSImage val = _images[i];
+                    strings.Add(val.Value());
+                }
+
+                return strings;
+            }
+        }
+
+        public List<WMSImage> Images
+        {
+            get
+            {
+                return _images;
+            }
+        }
+    }
+}
