@@ -1,0 +1,87 @@
+// Stand-in for the CAD host: raster images and their definitions, kept in the drawing's image
+// dictionary under a name.
+using System;
+using System.IO;
+using System.Linq;
+using ZwSoft.ZwCAD.Geometry;
+
+namespace ZwSoft.ZwCAD.DatabaseServices
+{
+    public partial class RasterImageDef : DBObject
+    {
+        public string SourceFileName { get; set; }
+        public bool IsLoaded { get; private set; }
+
+        // The full path of the image file (backslashes read as folder separators).
+        public string ActiveFileName => Path.GetFullPath(SourceFileName.Replace('\\', Path.DirectorySeparatorChar));
+
+        public void Load()
+        {
+            if (!File.Exists(ActiveFileName))
+                throw new FileNotFoundException("eFileNotFound", ActiveFileName);
+            IsLoaded = true;
+        }
+
+        public void Unload(bool modifyDatabase) { IsLoaded = false; }
+
+        public static ObjectId GetImageDictionary(Database db) { return db.ImageDictionaryId; }
+
+        public static ObjectId CreateImageDictionary(Database db)
+        {
+            if (db.ImageDictionaryId.IsNull || db.ImageDictionaryId.IsErased)
+                db.ImageDictionaryId = db.Add(new DBDictionary(), ObjectId.Null, () => db.ImageDictionaryId = ObjectId.Null);
+            return db.ImageDictionaryId;
+        }
+    }
+
+    // An image placed by its orientation: origin at the lower left, the axes its width and height.
+    public partial class RasterImage : Entity
+    {
+        static bool _reactors = true;
+        public ObjectId ImageDefId { get; set; }
+        public CoordinateSystem3d Orientation { get; set; }
+        public bool ImageTransparency { get; set; }
+        public bool ShowImage { get; set; }
+
+        public void AssociateRasterDef(RasterImageDef def) { ImageDefId = def.ObjectId; }
+
+        // Whether new images keep their definitions informed; this host keeps no such links.
+        public static void EnableReactors(bool enable) { _reactors = enable; }
+
+        // The key under which the image's definition is stored in the image dictionary.
+        public string Name
+        {
+            get
+            {
+                var dict = Database == null ? ObjectId.Null : RasterImageDef.GetImageDictionary(Database);
+                if (dict.IsNull)
+                    return "";
+                return ((DBDictionary)dict.Object).Where(e => e.Value == ImageDefId).Select(e => e.Key).FirstOrDefault() ?? "";
+            }
+        }
+
+        public override Extents3d GeomExtents
+        {
+            get
+            {
+                var o = Orientation;
+                var e = new Extents3d(o.Origin, o.Origin + o.Xaxis + o.Yaxis);
+                e.AddPoint(o.Origin + o.Xaxis);
+                e.AddPoint(o.Origin + o.Yaxis);
+                return e;
+            }
+        }
+
+        public override void TransformBy(Matrix3d transform)
+        {
+            var o = Orientation;
+            Orientation = new CoordinateSystem3d(o.Origin.TransformBy(transform), o.Xaxis.TransformBy(transform), o.Yaxis.TransformBy(transform));
+        }
+
+        internal override string ListDetails()
+        {
+            var def = ImageDefId.Object as RasterImageDef;
+            return "image=" + Name + (def == null ? "" : " file=" + def.ActiveFileName);
+        }
+    }
+}

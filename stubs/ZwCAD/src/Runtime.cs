@@ -1,0 +1,111 @@
+// Stand-in for the CAD host: ZwSoft.ZwCAD.Runtime (commands, plug-in entry, runtime classes,
+// overrule registration, progress meter) and ZwSoft.ZwCAD.Internal.
+using System;
+using System.Collections.Generic;
+
+namespace ZwSoft.ZwCAD.Runtime
+{
+    public enum ErrorStatus
+    {
+        OK = 0, UserBreak, UserError, NothingToDo, InvalidInput, FileInvalid, NotInAlternativeDatabase,
+        DuplicateKey, Cancel, FIXUPERROR, NotSupportedInDemo, FilerError, FileNotFoundError, NoDocument
+    }
+
+    [Flags]
+    public enum CommandFlags { Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4 }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed partial class CommandMethodAttribute : Attribute
+    {
+        public string GlobalName { get; }
+        public CommandFlags Flags { get; }
+        public CommandMethodAttribute(string globalName) : this(globalName, CommandFlags.Modal) { }
+        public CommandMethodAttribute(string globalName, CommandFlags flags) { GlobalName = globalName; Flags = flags; }
+    }
+
+    public partial interface IExtensionApplication
+    {
+        void Initialize();
+        void Terminate();
+    }
+
+    // One runtime class per managed type; its Name is the type's name.
+    public partial class RXClass
+    {
+        static readonly Dictionary<Type, RXClass> _classes = new Dictionary<Type, RXClass>();
+        internal readonly Type Type;
+        RXClass(Type t) { Type = t; }
+        public string Name => Type.Name;
+        // The DXF entity name that selection filters match (DxfCode.Start).
+        public string DxfName => Type.Name == "RasterImage" ? "IMAGE" : Type.Name == "BlockReference" ? "INSERT" : Type.Name.ToUpperInvariant();
+
+        internal static RXClass Of(Type t)
+        {
+            lock (_classes)
+            {
+                RXClass c;
+                if (!_classes.TryGetValue(t, out c))
+                    _classes[t] = c = new RXClass(t);
+                return c;
+            }
+        }
+    }
+
+    public partial class RXObject : IDisposable
+    {
+        public static RXClass GetClass(Type type) { return RXClass.Of(type); }
+        public virtual void Dispose() { }
+    }
+
+    // Overrules registered per runtime class; the host asks them while Overruling is on.
+    public partial class Overrule : RXObject
+    {
+        static readonly List<KeyValuePair<RXClass, Overrule>> _registered = new List<KeyValuePair<RXClass, Overrule>>();
+        public static bool Overruling { get; set; }
+
+        public static void AddOverrule(RXClass targetClass, Overrule overrule, bool addAtLast)
+        {
+            var entry = new KeyValuePair<RXClass, Overrule>(targetClass, overrule);
+            if (addAtLast) _registered.Add(entry); else _registered.Insert(0, entry);
+        }
+
+        public static void RemoveOverrule(RXClass targetClass, Overrule overrule)
+        {
+            _registered.RemoveAll(e => e.Key == targetClass && e.Value == overrule);
+        }
+
+        public virtual bool IsApplicable(RXObject overruledSubject) { return true; }
+
+        // The first registered overrule of type T for the subject's class that applies to it.
+        internal static T Find<T>(RXObject subject) where T : Overrule
+        {
+            if (!Overruling)
+                return null;
+            var cls = GetClass(subject.GetType());
+            foreach (var e in _registered.ToArray())
+                if (e.Key == cls && e.Value is T && e.Value.IsApplicable(subject))
+                    return (T)e.Value;
+            return null;
+        }
+    }
+
+    // Prints its progress on the command line.
+    public partial class ProgressMeter : IDisposable
+    {
+        int _limit, _done;
+        public void Start(string message) { _done = 0; CadHost.Session.Print("\n" + message); }
+        public void SetLimit(int max) { _limit = max; }
+        public void MeterProgress() { _done++; CadHost.Session.Print(_limit > 0 ? " " + _done + "/" + _limit : " " + _done); }
+        public void Stop() { CadHost.Session.Print(" done\n"); }
+        public void Dispose() { }
+    }
+}
+
+namespace ZwSoft.ZwCAD.Internal
+{
+    public static partial class Utils
+    {
+        // This host keeps no undo history, so a mark has nothing to bracket.
+        public static void SetUndoMark(bool begin) { }
+    }
+}
