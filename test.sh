@@ -4,5 +4,5 @@ set -e
 cd "$(dirname "$0")"
 dotnet build ZwGis.slnx -v q -nologo
 export MONO_IOMAP=all
-run=(mono bin/xunit.console.exe bin/Tests.dll -parallel none "$@")
+run=(mono bin/xunit.console.exe bin/Tests.dll -parallel none -noshadow "$@")
 if [ -z "${DISPLAY:-}" ]; then xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}"; else "${run[@]}"; fi

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DotSpatial.Projections;
+using GIS;
+using GIS.CRC;
+using GML.OGC;
+using Xunit;
+
+namespace Tests
+{
+    // The coordinate-system rules of the GIS assembly: Projections.cfg, OGC CRS names, reprojection, the picker.
+    public class GisCrsTests
+    {
+        static readonly string Bin = Path.GetDirectoryName(typeof(GisCrsTests).Assembly.Location);
+
+        [Fact]
+        public void ReadsNamedProjectionsSkippingBadLines()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[] { "# comment", "WGS 84;EPSG:4326", "", "no separator", "Bad code;EPSG:abc", "Undefined;EPSG:9999", " CS92 ; urn:ogc:def:crs:EPSG::2180" });
+            var read = NamedProjections.Read(path);
+            Assert.Equal(new[] { "WGS 84", "CS92" }, read.Select(p => p.Key));
+            Assert.Equal(new[] { 4326, 2180 }, read.Select(p => p.Value.AuthorityCode));
+
+            var shipped = NamedProjections.Read(Path.Combine(Bin, "Configuration", "Projections.cfg"));
+            Assert.Equal(new[] { 4326, 2180, 2176, 2177, 2178, 2179, 3857 }, shipped.Select(p => p.Value.AuthorityCode));
+        }
+
+        [Theory]
+        [InlineData("urn:ogc:def:crs:EPSG::2180", 2180)]
+        [InlineData("EPSG:2176", 2176)]
+        [InlineData("http://www.opengis.net/def/crs/EPSG/0/3857", 3857)]
+        public void GmlCrsNamesBothWays(string name, int code)
+        {
+            var crs = CRS.ByGMLCode(name);
+            Assert.Equal(ProjectionInfo.FromEpsgCode(code), crs.Projection);
+            Assert.Equal("urn:ogc:def:crs:EPSG::" + code, crs.GmlValue);
+        }
+
+        [Theory]
+        [InlineData("CRS:84")]
+        [InlineData("urn:ogc:def:crs:OGC:1.3:CRS84")]
+        [InlineData("EPSG:9999")]
+        public void UnknownGmlCrsThrows(string name)
+        {
+            Assert.ThrowsAny<Exception>(() => CRS.ByGMLCode(name));
+        }
+
+        // Expected values from PROJ 9.1.1 (cs2cs EPSG:4326 EPSG:2180); ProjNET agrees within 1 cm.
+        [Fact]
+        public void ReprojectsPointAndBoxBetween4326And2180()
+        {
+            ProjectionInfo wgs = ProjectionInfo.FromEpsgCode(4326), cs92 = ProjectionInfo.FromEpsgCode(2180);
+            var p = PointConverter.Convert(new NetTopologySuite.Geometries.Point(21, 52), wgs, cs92);
+            Assert.Equal(637253.1611, p.X, 0.01);
+            Assert.Equal(461197.2429, p.Y, 0.01);
+            var back = PointConverter.Convert(p, cs92, wgs);
+            Assert.Equal(21, back.X, 1e-7);
+            Assert.Equal(52, back.Y, 1e-7);
+
+            // The envelope of all four corners: the east edge comes from the corner (21,50).
+            var box = BBoxConverter.Convert(new Library.BBox(19, 50, 21, 52), wgs, cs92);
+            Assert.Equal(500000.0, box.Min.X, 0.01);
+            Assert.Equal(236968.4486, box.Min.Y, 0.01);
+            Assert.Equal(643286.1079, box.Max.X, 0.01);
+            Assert.Equal(461197.2429, box.Max.Y, 0.01);
+        }
+
+        [Fact]
+        public void SelectorDialogChoosesOrCancels()
+        {
+            var projections = NamedProjections.Read(Path.Combine(Bin, "Configuration", "Projections.cfg"));
+            var selector = new CRCSelector_ByDlg(new Gis_Texts(), projections, ProjectionInfo.FromEpsgCode(2180), "Set active");
+            int preselected = -1;
+            Dialogs.WhenShown("Select the coordinate system", f =>
+            {
+                var list = Dialogs.Find<ListBox>(f);
+                preselected = list.SelectedIndex;
+                list.SelectedIndex = 2;
+                Dialogs.Find<Button>(f, "Set active").PerformClick();
+            });
+            Assert.Equal(2176, selector.Ask().AuthorityCode);
+            Assert.Equal(1, preselected);
+
+            Dialogs.WhenShown("Select the coordinate system", f => Dialogs.Find<Button>(f, "Cancel").PerformClick());
+            Assert.Null(selector.Ask());
+        }
+    }
+
+    // Acts on a modal dialog once it shows, from a WinForms timer on the UI thread.
+    static class Dialogs
+    {
+        public static void WhenShown(string title, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        public static T Find<T>(Control parent, string text = null) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                var found = c as T != null && (text == null || c.Text == text) ? (T)c : Find<T>(c, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+}
