@@ -48,7 +48,7 @@ namespace OSM
 		{
 			Add("DefaultMapLink","http://192.168.9.210/#6/52.275/18.402");
 			Add("LeafletAdress","http://192.168.9.210/hot");
-			Add("Size","10");
+			Add("TileSize","10");
 		}
 	}
 }

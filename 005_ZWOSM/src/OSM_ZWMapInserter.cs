@@ -3,7 +3,6 @@ using Library;
 using System.IO;
 using ZWLibrary;
 using OSM;
-using OSM.Persistance;
 using OSM.Leaflet;
 using static OSM.OSM_Config;
 using DotSpatial.Projections;

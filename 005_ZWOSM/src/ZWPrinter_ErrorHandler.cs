@@ -7,7 +7,7 @@ namespace ZW_OSM
     {
         public static void Print(object sender, EventArgs e)
         {
-            ZWPrinter.Print("/n" + e.ToString());
+            ZWPrinter.Print("\n" + e.ToString());
         }
     }
 }

@@ -89,14 +89,12 @@ namespace ZwSoft.ZwCAD.Runtime
         }
     }
 
-    // Prints its progress on the command line.
+    // Prints its progress on the command line: the message, a dot a step, then a line end.
     public partial class ProgressMeter : IDisposable
     {
-        int _limit, _done;
-        public void Start(string message) { _done = 0; CadHost.Session.Print("\n" + message); }
-        public void SetLimit(int max) { _limit = max; }
-        public void MeterProgress() { _done++; CadHost.Session.Print(_limit > 0 ? " " + _done + "/" + _limit : " " + _done); }
-        public void Stop() { CadHost.Session.Print(" done\n"); }
+        public void Start(string message) { CadHost.Session.Print("\n" + message + " "); }
+        public void MeterProgress() { CadHost.Session.Print("."); }
+        public void Stop() { CadHost.Session.Print("\n"); }
         public void Dispose() { }
     }
 }

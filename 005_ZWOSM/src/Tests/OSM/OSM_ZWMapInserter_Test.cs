@@ -1,7 +1,6 @@
 using DotSpatial.Projections;
 using OSM;
 using OSM.Leaflet;
-using OSM.Mapsources;
 using System;
 using ZWTests;
 using ZwSoft.ZwCAD.DatabaseServices;
