@@ -61,6 +61,7 @@ namespace MapServers
 				Answer answer;
 				lock (gate)
 					answer = path.EndsWith(".png") ? Tiles.Tile(path)
+						: path == "/wms" ? Wms.Answer(q, Url + "/wms")
 						: null;
 				if (answer == null) { res.StatusCode = 404; res.Close(); return; }
 				res.StatusCode = answer.Status;
