@@ -31,7 +31,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         }
     }
 
-    // The base calls give the entity's own behaviour.
+    // The base calls give the entity's own behaviour (entities here have grip points, no grip data).
     public partial class GripOverrule : Overrule
     {
         public virtual void GetGripPoints(Entity entity, GripDataCollection grips, double curViewUnitSize, int gripSize, Vector3d curViewDir, GetGripPointsFlags bitFlags) { }

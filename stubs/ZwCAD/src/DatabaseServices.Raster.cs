@@ -37,7 +37,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     // An image placed by its orientation: origin at the lower left, the axes its width and height.
     public partial class RasterImage : Entity
     {
-        static bool _reactors = true;
         public ObjectId ImageDefId { get; set; }
         public CoordinateSystem3d Orientation { get; set; }
         public bool ImageTransparency { get; set; }
@@ -46,7 +45,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public void AssociateRasterDef(RasterImageDef def) { ImageDefId = def.ObjectId; }
 
         // Whether new images keep their definitions informed; this host keeps no such links.
-        public static void EnableReactors(bool enable) { _reactors = enable; }
+        public static void EnableReactors(bool enable) { }
 
         // The key under which the image's definition is stored in the image dictionary.
         public string Name
