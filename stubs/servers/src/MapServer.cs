@@ -62,6 +62,7 @@ namespace MapServers
 				lock (gate)
 					answer = path.EndsWith(".png") ? Tiles.Tile(path)
 						: path == "/wms" ? Wms.Answer(q, Url + "/wms")
+						: path == "/wfs" ? Wfs.Answer(q, Url + "/wfs")
 						: null;
 				if (answer == null) { res.StatusCode = 404; res.Close(); return; }
 				res.StatusCode = answer.Status;

@@ -1,6 +1,6 @@
 // Stand-in for the map servers: WMS 1.3.0 at /wms. GetCapabilities lists the layers of data/wms_layers.txt
 // (a root group with its children); GetMap draws the asked BBOX (a grid at round coordinates), CRS and LAYERS
-// in the asked size and format; what it cannot serve answers an XML ServiceException.
+// and each layer's extent in the asked size and format; what it cannot serve answers an XML ServiceException.
 using System;
 using System.Collections.Specialized;
 using System.Drawing;
@@ -9,6 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using DotSpatial.Projections;
 
 namespace MapServers
 {
@@ -95,6 +96,24 @@ namespace MapServers
 					float py = (float)((n - y) / (n - s) * h);
 					g.DrawLine(Pens.IndianRed, 0, py, w, py);
 					g.DrawString(y.ToString("0.######", inv), font, Brushes.IndianRed, 2, py - 14);
+				}
+				// Each layer's extent (its geographic box, edges sampled so that they bend in a projected CRS).
+				var colors = new[] { Color.ForestGreen, Color.DarkOrange, Color.Purple, Color.Teal };
+				for (int i = 0; i < names.Length; i++)
+				{
+					var e = layers.First(l => l.name == names[i]).box.Split(' ').Select(v => double.Parse(v, inv)).ToArray();
+					double[] c = { e[0], e[1], e[2], e[1], e[2], e[3], e[0], e[3] }; // SW, SE, NE, NW
+					var xy = Enumerable.Range(0, 40).SelectMany(k =>
+					{
+						int a = k / 10 * 2, b2 = (a + 2) % 8;
+						double t = k % 10 / 10.0;
+						return new[] { c[a] + t * (c[b2] - c[a]), c[a + 1] + t * (c[b2 + 1] - c[a + 1]) };
+					}).ToArray();
+					int code = int.Parse(crs.Substring(5));
+					if (code != 4326) Reproject.ReprojectPoints(xy, null, ProjectionInfo.FromEpsgCode(4326), ProjectionInfo.FromEpsgCode(code), 0, 40);
+					using (var pen = new Pen(colors[i % colors.Length], 3))
+						g.DrawPolygon(pen, Enumerable.Range(0, 40).Select(k => new PointF(
+							(float)((xy[2 * k] - west) / (east - west) * w), (float)((n - xy[2 * k + 1]) / (n - s) * h))).ToArray());
 				}
 				var text = crs + "\n" + string.Join(",", b.Select(v => v.ToString(inv))) + "\n" + string.Join("\n",
 					names.Select(nm => nm + ": " + layers.First(l => l.name == nm).title));
