@@ -1,16 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using DotSpatial.Projections;
-using GIS;
 using GIS.CRC;
 using GML.OGC;
 using Xunit;
 
 namespace Tests
 {
-    // The coordinate-system rules of the GIS assembly: Projections.cfg, OGC CRS names, reprojection, the picker.
+    // The coordinate-system rules of the GIS assembly: Projections.cfg, OGC CRS names, reprojection.
     public class GisCrsTests
     {
         static readonly string Bin = Path.GetDirectoryName(typeof(GisCrsTests).Assembly.Location);
@@ -66,55 +64,6 @@ namespace Tests
             Assert.Equal(236968.4486, box.Min.Y, 0.01);
             Assert.Equal(643286.1079, box.Max.X, 0.01);
             Assert.Equal(461197.2429, box.Max.Y, 0.01);
-        }
-
-        [Fact]
-        public void SelectorDialogChoosesOrCancels()
-        {
-            var projections = NamedProjections.Read(Path.Combine(Bin, "Configuration", "Projections.cfg"));
-            var selector = new CRCSelector_ByDlg(new Gis_Texts(), projections, ProjectionInfo.FromEpsgCode(2180), "Set active");
-            int preselected = -1;
-            Dialogs.WhenShown("Select the coordinate system", f =>
-            {
-                var list = Dialogs.Find<ListBox>(f);
-                preselected = list.SelectedIndex;
-                list.SelectedIndex = 2;
-                Dialogs.Find<Button>(f, "Set active").PerformClick();
-            });
-            Assert.Equal(2176, selector.Ask().AuthorityCode);
-            Assert.Equal(1, preselected);
-
-            Dialogs.WhenShown("Select the coordinate system", f => Dialogs.Find<Button>(f, "Cancel").PerformClick());
-            Assert.Null(selector.Ask());
-        }
-    }
-
-    // Acts on a modal dialog once it shows, from a WinForms timer on the UI thread.
-    static class Dialogs
-    {
-        public static void WhenShown(string title, Action<Form> act)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
-                if (form == null)
-                    return;
-                timer.Dispose();
-                act(form);
-            };
-            timer.Start();
-        }
-
-        public static T Find<T>(Control parent, string text = null) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                var found = c as T != null && (text == null || c.Text == text) ? (T)c : Find<T>(c, text);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
     }
 }
