@@ -1,3 +1,4 @@
+using System;
 using DotSpatial.Projections;
 using GIS.Model;
 using GML.OGC;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using GIS.Utils;
 using Library;
 using System.Globalization;
+using Point = System.Drawing.Point;
 
 namespace WMS.Dialogs.Controls
 {
