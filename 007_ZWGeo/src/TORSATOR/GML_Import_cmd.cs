@@ -7,7 +7,6 @@ using GIS.Utils;
 using TORSATOR.Services;
 using Library;
 using TORSATOR;
-using TORSATOR.Layers;
 using ZWGeo;
 using System.Windows.Forms;
 using ZwSoft.ZwCAD.ApplicationServices.Core;
@@ -41,7 +40,7 @@ namespace TORSATOR
 
         private GML_Import_cmd()
         {
-            var log = new GisImport_Log(newLog(), "commandName");
+            var log = new GisImport_Log(newLog(), commandName);
             importer = new GML_Importer(ref log, true);
             _texts = new TorsaTor_Text();
         }
@@ -95,7 +94,7 @@ namespace TORSATOR
             opts.Keywords.Add(_texts.get("IDS_GML_AskForInverted_InvertedKWord"));
             opts.Keywords.Default = _texts.get("IDS_GML_AskForInverted_NormalKWord");
 
-            var r = Application.DocumentManager.MdiActiveDocument.Editor.GetKeywords(opts);
+            var r = ZwSoft.ZwCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.GetKeywords(opts);
             if (r.Status != PromptStatus.OK && r.Status != PromptStatus.Keyword)
             {
                 return ErrorStatus.Cancel;

@@ -3,10 +3,8 @@ using System.IO;
 
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using ZwSoft.ZwCAD.Colors;
 using ZwSoft.ZwCAD.EditorInput;
 using System.Windows.Forms;
-using ZwSoft.ZwCAD.GraphicsInterface;
 using Library;
 using GIS.Utils;
 using ZwSoft.ZwCAD.Runtime;

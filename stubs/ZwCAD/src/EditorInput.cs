@@ -320,7 +320,7 @@ namespace ZwSoft.ZwCAD.EditorInput
             return Result(_implied.Where(i => !i.IsNull && !i.IsErased).Select(i => new SelectedObject(i, SelectionMethod.NonGraphical)).ToList());
         }
 
-        public void SetImpliedSelection(ObjectId[] selectedObjects) { _implied = selectedObjects ?? new ObjectId[0]; }
+        public void SetImpliedSelection(ObjectId[] selectedObjects) { _implied = selectedObjects ?? new ObjectId[0]; _doc.OnImpliedSelectionChanged(); }
 
         static PromptSelectionResult Result(List<SelectedObject> items)
         {

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using ZwSoft.ZwCAD.DatabaseServices;
+
+namespace TORSATOR.Services
+{
+    // The attribute data of a GIS entity: the table (feature type) of its feature and the feature's field
+    // values in field order, each a double (a number) or a string (text). The entity keeps it as XData under
+    // AppName: the table (1000), then for each field its name (1000) and its value (1040 real or 1000 text).
+    public class ShpEntity
+    {
+        public const string AppName = "TORSATOR_GIS";
+        const int App = 1001, Text = 1000, Real = 1040;
+
+        public ObjectId Id { get; private set; }
+        public string Table { get; }
+        public Dictionary<string, object> Values { get; }
+
+        public ShpEntity(string table, Dictionary<string, object> values)
+        {
+            Table = table;
+            Values = values;
+        }
+
+        // A field value read as text: a number when it reads as one, else the text.
+        public static object Value(string text)
+        {
+            double d;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (object)d : text;
+        }
+
+        // Attaches the data to an entity of the drawing, open for write; registers AppName when the drawing lacks it.
+        public void Write(Entity entity, Transaction tr)
+        {
+            var db = entity.Database;
+            if (!((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForRead)).Has(AppName))
+            {
+                var app = new RegAppTableRecord { Name = AppName };
+                ((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite)).Add(app);
+                tr.AddNewlyCreatedDBObject(app, true);
+            }
+            var data = new ResultBuffer(new TypedValue(App, AppName), new TypedValue(Text, Table));
+            foreach (var v in Values)
+            {
+                data.Add(new TypedValue(Text, v.Key));
+                data.Add(v.Value is double ? new TypedValue(Real, v.Value) : new TypedValue(Text, v.Value.ToString()));
+            }
+            entity.XData = data;
+            Id = entity.ObjectId;
+        }
+
+        // The data the object carries; null when it carries none.
+        internal static ShpEntity Read(DBObject obj)
+        {
+            var data = obj.GetXDataForApplication(AppName)?.AsArray();
+            if (data == null || data.Length < 2)
+                return null;
+            var values = new Dictionary<string, object>();
+            for (int i = 2; i + 1 < data.Length; i += 2)
+                values[(string)data[i].Value] = data[i + 1].Value;
+            return new ShpEntity((string)data[1].Value, values) { Id = obj.ObjectId };
+        }
+    }
+
+    public static class ShpEntityFactory
+    {
+        // The entity's GIS data; null for an entity that carries none.
+        public static ShpEntity Create(ObjectId id, Transaction tr)
+        {
+            return ShpEntity.Read(tr.GetObject(id, OpenMode.ForRead));
+        }
+    }
+}
