@@ -13,7 +13,6 @@ namespace TORSATOR.Services
         public const string AppName = "TORSATOR_GIS";
         const int App = 1001, Text = 1000, Real = 1040;
 
-        public ObjectId Id { get; private set; }
         public string Table { get; }
         public Dictionary<string, object> Values { get; }
 
@@ -47,7 +46,6 @@ namespace TORSATOR.Services
                 data.Add(v.Value is double ? new TypedValue(Real, v.Value) : new TypedValue(Text, v.Value.ToString()));
             }
             entity.XData = data;
-            Id = entity.ObjectId;
         }
 
         // The data the object carries; null when it carries none.
@@ -59,7 +57,7 @@ namespace TORSATOR.Services
             var values = new Dictionary<string, object>();
             for (int i = 2; i + 1 < data.Length; i += 2)
                 values[(string)data[i].Value] = data[i + 1].Value;
-            return new ShpEntity((string)data[1].Value, values) { Id = obj.ObjectId };
+            return new ShpEntity((string)data[1].Value, values);
         }
     }
 
