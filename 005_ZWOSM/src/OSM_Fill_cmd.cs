@@ -83,7 +83,7 @@ namespace ZW_OSM
             Tile anchor = GetTile0();
 
             int i = 0;
-            Point3d anchorPt = ZWTileCalculator.Position(Anchor.Tile, extents.MinPoint, Bbox.MinPoint);
+            Point3d anchorPt = ZWTileCalculator.Position(Anchor.Tile, extents.MinPoint, Bbox.MinPoint, step);
             Point3d position = new Point3d(anchorPt.X, anchorPt.Y, anchorPt.Z);
             while (position.X < Bbox.MaxPoint.X)
             {
@@ -107,7 +107,7 @@ namespace ZW_OSM
         {
             ZW_Leaflet_Tile ir = new ZW_Leaflet_Tile(selected, tr);
             var extentes = ir.Image.GeomExtents;
-            return ZWTileCalculator.CalculateTile(ir.Tile, extentes.MinPoint, Bbox.MinPoint);
+            return ZWTileCalculator.CalculateTile(ir.Tile, extentes.MinPoint, Bbox.MinPoint, ir.Size);
         }
         protected override void Move()
         {

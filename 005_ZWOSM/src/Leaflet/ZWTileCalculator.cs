@@ -6,21 +6,21 @@ using Point = ZwSoft.ZwCAD.Geometry.Point3d;
 
 namespace ZW_OSM.Leaflet {
     class ZWTileCalculator {
-        internal static OSM.Leaflet.Tile CalculateTile(OSM.Leaflet.Tile tile, Point3d OldTileMin, Point3d target) {
+        internal static OSM.Leaflet.Tile CalculateTile(OSM.Leaflet.Tile tile, Point3d OldTileMin, Point3d target, double size = 10) {
             var offset = target - OldTileMin;
-            var offX = (int)System.Math.Floor(offset.X / 10);
-            var offY =((int)System.Math.Floor(offset.Y / 10)) * (-1);
+            var offX = (int)System.Math.Floor(offset.X / size);
+            var offY =((int)System.Math.Floor(offset.Y / size)) * (-1);
 
             return new OSM.Leaflet.Tile(tile.X + offX, tile.Y + offY, tile.Zoom);
         }
 
 
         internal static Point3d Position(
-            Tile tile, Point3d OldTileMin, Point3d target
+            Tile tile, Point3d OldTileMin, Point3d target, double size = 10
          ) {
             var offset = target - OldTileMin;
-            var offX = ((int)System.Math.Floor(offset.X / 10)) * 10;
-            var offY = ((int)System.Math.Floor(offset.Y / 10)) * 10;
+            var offX = ((int)System.Math.Floor(offset.X / size)) * size;
+            var offY = ((int)System.Math.Floor(offset.Y / size)) * size;
             return OldTileMin + new Vector3d(offX, offY, 0);
 
         }

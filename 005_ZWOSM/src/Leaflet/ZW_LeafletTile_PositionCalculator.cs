@@ -5,7 +5,7 @@ namespace ZW_OSM.Leaflet {
     static class ZW_LeafletTile_PositionCalculator {
         public static Point3d NextBelowPosition(this ZW_Leaflet_Tile zwtile) {
             var px = zwtile.Image.GeomExtents.MinPoint;
-            return px + new Vector3d(0, -10, 0);
+            return px + new Vector3d(0, -zwtile.Size, 0);
         }
 
         public static Point3d NextAbovePosition(this ZW_Leaflet_Tile zwtile) {
@@ -20,23 +20,23 @@ namespace ZW_OSM.Leaflet {
 
         public static Point3d NextLeftPosition(this ZW_Leaflet_Tile zwtile) {
             var px = zwtile.Image.GeomExtents.MinPoint;
-            return px + new Vector3d(-10, 0, 0);
+            return px + new Vector3d(-zwtile.Size, 0, 0);
         }
 
         public static Point3d NextLeftBelowPosition(this ZW_Leaflet_Tile zwtile) {
             var px = zwtile.Image.GeomExtents.MinPoint;
-            return px + new Vector3d(-10, -10, 0);
+            return px + new Vector3d(-zwtile.Size, -zwtile.Size, 0);
         }
 
         public static Point3d NextLeftAbovePosition(this ZW_Leaflet_Tile zwtile) {
             var px = zwtile.Image.GeomExtents.MinPoint;
-            return px + new Vector3d(-10, 10, 0);
+            return px + new Vector3d(-zwtile.Size, zwtile.Size, 0);
         }
 
         public static Point3d NextRightBelowPosition(this ZW_Leaflet_Tile zwtile) {
             var ext = zwtile.Image.GeomExtents;
             var px = zwtile.Image.GeomExtents.MinPoint;
-            return px + new Vector3d(ext.Width(), -10, 0);
+            return px + new Vector3d(ext.Width(), -zwtile.Size, 0);
         }
 
         public static Point3d NextRightAbovePosition(this ZW_Leaflet_Tile zwtile) {

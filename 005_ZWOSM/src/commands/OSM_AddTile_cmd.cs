@@ -263,8 +263,8 @@ namespace ZW_OSM.commands
         {
             var old = selectedTile.Tile;
             var statusAgain = Insert(TileNeighbourCalculator.NextLeft(old), selectedTile.Size);
-            if (statusAgain == ErrorStatus.DuplicateKey)
-                return ErrorStatus.OK;
+            if (statusAgain != ErrorStatus.OK)
+                return statusAgain == ErrorStatus.DuplicateKey ? ErrorStatus.OK : statusAgain;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftPosition(selectedTile));
             return ErrorStatus.OK;
