@@ -26,7 +26,7 @@ namespace Tests
 
         public string Output => _out.ToString();
 
-        // When a form whose type has this name is open, act on it until act returns true (e.g.
+        // When a modal dialog whose type has this name is open, act on it until act returns true (e.g.
         // once the form is ready); actions run in the order they were given, one form each.
         public HostRun OnForm(string formTypeName, Func<Form, bool> act)
         {
@@ -48,7 +48,7 @@ namespace Tests
                     if (_dialogActions.Count == 0)
                         return;
                     var next = _dialogActions[0];
-                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == next.Key);
+                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name == next.Key);
                     if (form == null)
                         return;
                     if (next.Value(form))
