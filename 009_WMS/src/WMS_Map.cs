@@ -1,3 +1,4 @@
+using System.IO;
 using GIS.Utils;
 using Library;
 
@@ -11,7 +12,8 @@ namespace WMS
         public WMS_Map(WMSRequest request, string mapsPath)
         {
             _request = request;
-            RasterPath = UserFile.RandomFileName(mapsPath, "." + request.Format.Extension());
+            // With the system's separators: the image readers (GDI+) take no other.
+            RasterPath = UserFile.RandomFileName(mapsPath.Replace('\\', Path.DirectorySeparatorChar), "." + request.Format.Extension());
         }
 
         public string RasterPath { get; }

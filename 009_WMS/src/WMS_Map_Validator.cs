@@ -100,7 +100,7 @@ namespace WMS
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(map.RasterPath);
                 xmlDocument.GetElementsByTagName("ServiceException");
-                log.Print("MapValidate: ErrorDownloaded ! " + xmlDocument.Value);
+                log.Print("MapValidate: ErrorDownloaded ! " + xmlDocument.InnerText);
             }
             catch { }
         }

@@ -48,8 +48,10 @@ namespace WMS
         protected override void InitControls()
         {
             base.InitControls();
-            format = new ImageFormat(_txts, log) { Top = crc.Bottom, Width = 180 };
-            size = new ImageSize(_txts, _sizes) { Location = new Point(format.Right + 3, crc.Bottom) };
+            size = new ImageSize(_txts, _sizes);
+            size.Location = new Point(ClientSize.Width - DefaultMargin.Left - size.Width, crc.Bottom);
+            format = new ImageFormat(_txts, log) { Top = crc.Bottom };
+            format.Width = size.Left - format.Left;
             Controls.Add(format);
             Controls.Add(size);
         }

@@ -72,7 +72,7 @@ namespace GIS.Dialog
             CancelButton = Close_btn;
             Cancel = FooterButton("IDS_Button_Cancel", Close_btn.Left - 2 * Gap);
             Cancel.Click += (s, e) => { if (cts != null) canceled?.Invoke(e); };
-            status = new Label { Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, AutoEllipsis = true,
+            status = new Label { Name = "status", Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, AutoEllipsis = true,
                 Location = new Point(130, FooterY + 5), Size = new Size(Cancel.Left - 136, ButtonHeight - 5) };
             Controls.Add(status);
             DisableDrawButtons();

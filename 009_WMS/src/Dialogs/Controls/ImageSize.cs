@@ -17,7 +17,7 @@ namespace WMS.Dialogs.Controls
         {
             Text = texts.get("IDS_image_size_group_label");
             Size = new Size(183, 41);
-            Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             var tip = new ToolTip();
             tip.SetToolTip(width, texts.get("IDS_image_sizeX_edit_tooltip"));
             tip.SetToolTip(height, texts.get("IDS_image_sizeY_edit_tooltip"));
