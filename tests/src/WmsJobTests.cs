@@ -52,16 +52,22 @@ namespace Tests
             var crsList = new List<string>();
             var status = new List<string>();
             var host = new HostRun("ZWGeo.dll")
-                // Silesia and Tatra in the active CRS over the layers' range, then Provinces in WGS 84 over a range typed;
-                // a width the server does not serve answers an error, which is refused, and the dialog stays open.
+                // A server that cannot be reached is reported; then Silesia and Tatra in the active CRS over the layers'
+                // range, and Provinces in WGS 84 over a range typed, where a width the server does not serve answers
+                // an error, which is refused, and the dialog stays open.
+                .OnForm("ZWWMS_Import_Form", f => { Find<ComboBox>(f, "servers").SelectedIndex = 1; status.Add(Find<Label>(f, "status").Text + " " + Find<Button>(f, "Insert").Enabled); return true; })
                 .OnForm("ZWWMS_Import_Form", Import(new[] { "silesia", "tatra" }, "2180", crsList: crsList))
                 .OnForm("ZWWMS_Import_Form", Import(new[] { "provinces" }, "4326", new[] { 18, 49.5, 20, 50.5 }, "jpeg", "5000"))
                 .OnForm("ZWWMS_Import_Form", f => { status.Add(Find<Label>(f, "status").Text); return Import(new[] { "provinces" }, "4326", new[] { 18, 49.5, 20, 50.5 }, "jpeg", "512")(f); });
             var before = Directory.Exists(Maps) ? Directory.GetFiles(Maps).Length : 0;
-            host.Run("WMS_Import", "WMS_Import");
+            var list = Path.Combine(CadHost.Session.BinDirectory, "Configuration", "WMSServers.cfg");
+            var shipped = File.ReadAllText(list);
+            File.AppendAllText(list, "http://127.0.0.1:1/wms\n");
+            try { host.Run("WMS_Import", "WMS_Import"); }
+            finally { File.WriteAllText(list, shipped); }
 
             Assert.Equal(new[] { "Poland CS92 (EPSG:2180)", "WGS 84 (EPSG:4326)" }, crsList);
-            Assert.Equal(new[] { "The map was refused; see the log." }, status);
+            Assert.Equal(new[] { "Failed to connect to the server http://127.0.0.1:1/wms False", "The map was refused; see the log." }, status);
             var maps = host.Entities<RasterImage>();
             Assert.Equal(2, maps.Count);
             var e = maps[0].GeomExtents;
@@ -75,6 +81,8 @@ namespace Tests
                 Assert.Equal(new[] { 512, 1024 }, new[] { jpeg.Width, jpeg.Height });
             // The refused answer left no file.
             Assert.Equal(before + 2, Directory.GetFiles(Maps).Length);
+            maps.ForEach(m => File.Delete(FileOf(m)));
+            ZW_CRS.ActiveCRS.CRS = null;
         }
 
         [Fact]
@@ -113,6 +121,7 @@ namespace Tests
             Assert.Empty(host.Entities<RasterImage>());
             Assert.False(tileDef.IsErased);
             Assert.True(File.Exists(tile));
+            File.Delete(files[1]);
         }
     }
 }

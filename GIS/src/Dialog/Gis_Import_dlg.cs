@@ -25,17 +25,16 @@ namespace GIS.Dialog
 
         protected ITextProvider _txts;
         protected GisImport_Log log;
-        protected readonly Projections _projections;
+        readonly Projections _projections;
         protected readonly ProjectionInfo _activeProjection;
 
         protected GisServers_Ctrl gisServers;
         protected GisData_Ctrl datas;
         protected CRC_Ctrl crc;
-        protected GroupBox range;
         readonly TextBox[] rangeBoxes = new TextBox[4];
         protected Button Cancel;
-        protected Button Close_btn;
-        protected Label status;
+        Button Close_btn;
+        Label status;
 
         protected CancellationTokenSource cts;
         // Fields, not events: the derived dialogs raise them.
@@ -84,7 +83,7 @@ namespace GIS.Dialog
             int width = calCtrlWidt_Without_UnoifficialDataField();
             gisServers = new GisServers_Ctrl(_txts) { Location = new Point(DefaultMargin.Left, Gap), Width = width };
             datas = new GisData_Ctrl(_txts) { Location = new Point(DefaultMargin.Left, gisServers.Bottom + Gap), Width = width };
-            range = new GroupBox { Text = _txts.get("IDS_RangeGroup_label"), Location = new Point(DefaultMargin.Left, datas.Bottom + Gap),
+            var range = new GroupBox { Text = _txts.get("IDS_RangeGroup_label"), Location = new Point(DefaultMargin.Left, datas.Bottom + Gap),
                 Size = new Size(width, 48), Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
             string[] labels = { "X min", "Y min", "X max", "Y max" };
             int cell = (width - 12) / 4;
