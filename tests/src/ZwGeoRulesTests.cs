@@ -91,7 +91,7 @@ namespace Tests
             }
         }
 
-        static string[] PaletteRows(Control palette)
+        internal static string[] PaletteRows(Control palette)
         {
             var warning = palette.Controls.OfType<Label>().Single();
             return warning.Visible ? new[] { warning.Text } : palette.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "=" + i.SubItems[1].Text).ToArray();

@@ -7,6 +7,7 @@ using GIS.Utils;
 using TORSATOR.Services;
 using Library;
 using TORSATOR;
+using TORSATOR.Layers;
 using ZWGeo;
 using System.Windows.Forms;
 using ZwSoft.ZwCAD.ApplicationServices.Core;
