@@ -3,11 +3,9 @@ using ZWLibrary;
 using GIS.Utils;
 using GIS.CRC;
 using Library;
-using GIS.Configuration;
 using TORSATOR;
 using TORSATOR.WFS;
 using WFS;
-using GIS.Ini;
 using WMS;
 
 namespace ZWGeo
