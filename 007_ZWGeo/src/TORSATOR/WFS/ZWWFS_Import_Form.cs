@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DotSpatial.Projections;
 using GIS;
 using GIS.Utils;
@@ -21,6 +22,10 @@ namespace TORSATOR.WFS
         public ZWWFS_Import_Form(ITextProvider txts, GisServers servers, Projections projections, ProjectionInfo activeCrs, GisImport_Log log)
             : base(txts, servers, projections, activeCrs, log)
         {
+            // The designer's font scaling widens Insert over the start of the status line.
+            Control status = Controls["status"], insert = Controls["Insert"];
+            status.Width -= insert.Right + 6 - status.Left;
+            status.Left = insert.Right + 6;
         }
 
         // The CRSs the server offers, the active one first where offered.
