@@ -1,5 +1,6 @@
 // Stand-in for DotSpatial.Projections: a coordinate system known by its EPSG code, whose
-// definition is a WKT string below; ProjNET parses it and does every transformation.
+// definition is a WKT string below, or given as WKT (a .prj file's); ProjNET parses it and does
+// every transformation.
 using System;
 using System.Collections.Generic;
 using ProjNet.CoordinateSystems;
@@ -43,6 +44,12 @@ namespace DotSpatial.Projections
             if (!Definitions.TryGetValue(code, out wkt))
                 throw new ArgumentOutOfRangeException(nameof(code), code, "EPSG code not defined");
             return new ProjectionInfo((CoordinateSystem)new CoordinateSystemFactory().CreateFromWkt(wkt));
+        }
+
+        // A coordinate system given as WKT (the contents of a .prj file); WKT that does not parse throws.
+        public static ProjectionInfo FromEsriString(string esriString)
+        {
+            return new ProjectionInfo((CoordinateSystem)new CoordinateSystemFactory().CreateFromWkt(esriString));
         }
 
         public int AuthorityCode => (int)System.AuthorityCode;
