@@ -23,7 +23,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public partial class DBText : Entity
     {
         public Point3d Position { get; set; }
-        public double Height { get; set; } = 2.5;
+        public double Height { get; set; }
         public string TextString { get; set; } = "";
 
         public override Extents3d GeomExtents => new Extents3d(Position, Position + new Vector3d(0.6 * Height * TextString.Length, Height, 0));
