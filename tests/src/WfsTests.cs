@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DotSpatial.Projections;
@@ -17,25 +16,26 @@ namespace Tests
 {
     public class WfsTests
     {
+        const string Dlg = "ZWWFS_Import_Form";
         static Control C(Form f, string name) => f.Controls.Find(name, true).Single();
         static string Status(Form f) => C(f, "status").Text;
         static Func<Form, bool> When(string status, Action<Form> act) => f => { if (!Status(f).EndsWith(status)) return false; act(f); return true; };
         static void Tick(Form f, string type) => ((ListView)C(f, "data")).Items[type].Checked = true;
 
         [Fact]
-        public void J13_WFS_Import_ListsCrsAndRange_RefusesNoTypeOrRange_DrawsTheFeaturesInside_InvertedForUrnAxes()
+        public void J13_WFS_Import_RefusesNoTypeOrRange_DrawsTheFeaturesInside_InvertedForUrnAxes()
         {
             MapServerFixture.Ensure();
             ZW_CRS.ActiveCRS.CRS = ProjectionInfo.FromEpsgCode(2180);
             var seen = new List<string>();
             var host = new HostRun("ZWGeo.dll");
-            host.OnForm("ZWWFS_Import_Form", f =>
+            host.OnForm(Dlg, f =>
                 {
                     ((ComboBox)C(f, "servers")).SelectedIndex = 0;
                     HostRun.Press(f, "Insert");
                     seen.Add(Status(f));
                     var crs = (ComboBox)C(f, "crs");
-                    seen.AddRange(crs.Items.Cast<string>().Concat(Enumerable.Range(0, 4).Select(i => C(f, "range" + i).Text)));
+                    seen.AddRange(((ListView)C(f, "data")).Items.Cast<ListViewItem>().Select(i => i.Name + "=" + i.SubItems[1].Text).Concat(crs.Items.Cast<string>()).Concat(Enumerable.Range(0, 4).Select(i => C(f, "range" + i).Text)));
                     Tick(f, "demo:cities");
                     Tick(f, "demo:rivers");
                     crs.SelectedIndex = 1;
@@ -47,22 +47,22 @@ namespace Tests
                     HostRun.Press(f, "Insert");
                     return true;
                 })
-                .OnForm("ZWWFS_Import_Form", When("log.", f =>
+                .OnForm(Dlg, When("log.", f =>
                 {
                     seen.Add("drawn " + host.Entities<Entity>().Count);
                     f.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<CheckBox>()).Single().Checked = true;
                     HostRun.Press(f, "Insert");
                 }))
-                .OnForm("ZWWFS_Import_Form", When("log.", f => f.Close()));
+                .OnForm(Dlg, When("log.", f => f.Close()));
             host.Run("WFS_Import");
             ZW_CRS.ActiveCRS.CRS = null;
 
-            Assert.Equal(new[] { "Tick at least one item of the data.", "Poland CS92 (EPSG:2180)", "WGS 84 (EPSG:4326)", "175769.494795", "154255.569602",
+            Assert.Equal(new[] { "Tick at least one item of the data.", "demo:cities=Cities", "demo:rivers=Rivers", "demo:parks=National parks", "Poland CS92 (EPSG:2180)", "WGS 84 (EPSG:4326)", "175769.494795", "154255.569602",
                 "691614.228533", "725779.231998", "Enter the range as four numbers.", "drawn 0" }, seen);
             var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Szansa", "TorsaTor", "2025", "WFSImport.log");
             var requests = File.ReadLines(log).Where(l => l.Contains(": ?SERVICE=WFS")).Reverse().Take(2).Select(l => l.Substring(l.IndexOf('?')));
-            Assert.Equal(new[] { "?SERVICE=WFS&REQUEST=GetFeature&VERSION=2.0.0&TYPENAMES=demo:cities,demo:rivers&TYPENAME=demo:cities,demo:rivers&SRSNAME=urn:ogc:def:crs:EPSG::4326&BBOX=49.170000,14.550000,54.360000,21.950000,urn:ogc:def:crs:EPSG::4326",
-                "?SERVICE=WFS&REQUEST=GetFeature&VERSION=2.0.0&TYPENAMES=demo:cities,demo:rivers&TYPENAME=demo:cities,demo:rivers&SRSNAME=urn:ogc:def:crs:EPSG::4326&BBOX=14.550000,49.170000,21.950000,54.360000,urn:ogc:def:crs:EPSG::4326" }, requests);
+            var q = "?SERVICE=WFS&REQUEST=GetFeature&VERSION=2.0.0&TYPENAMES=demo:cities,demo:rivers&TYPENAME=demo:cities,demo:rivers&SRSNAME=urn:ogc:def:crs:EPSG::4326&BBOX=";
+            Assert.Equal(new[] { q + "49.170000,14.550000,54.360000,21.950000,urn:ogc:def:crs:EPSG::4326", q + "14.550000,49.170000,21.950000,54.360000,urn:ogc:def:crs:EPSG::4326" }, requests);
             // Plain, the urn's latitude-first box held nothing; inverted, all 7 cities and 3 rivers, X and Y swapped back.
             var points = host.Entities<DBPoint>();
             Assert.Equal(new[] { 7, 3 }, new[] { points.Count, host.Entities<Polyline>().Count(p => p.Layer == "rivers") });
@@ -85,7 +85,7 @@ namespace Tests
                     var s = listener.AcceptTcpClient().GetStream();
                     var query = new StreamReader(s).ReadLine().Split(' ')[1];
                     var body = new WebClient().DownloadData(MapServerFixture.Url + query);
-                    var head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\n\r\n");
+                    var head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\n\r\n");
                     s.Write(head, 0, head.Length);
                     s.Write(body, 0, 100);
                     if (query.Contains("GetFeature")) System.Threading.Thread.Sleep(3000);
@@ -104,9 +104,9 @@ namespace Tests
             File.WriteAllText(list, StallingServer());
             var seen = new List<string>();
             var host = new HostRun("ZWGeo.dll")
-                .OnForm("ZWWFS_Import_Form", f => { ((ComboBox)C(f, "servers")).SelectedIndex = 0; Tick(f, "demo:cities"); HostRun.Press(f, "Insert"); return true; })
-                .OnForm("ZWWFS_Import_Form", When(".", f => { seen.Add(Status(f)); HostRun.Press(f, "Cancel"); }))
-                .OnForm("ZWWFS_Import_Form", When("cancelled.", f => { seen.Add(Status(f)); f.Close(); }));
+                .OnForm(Dlg, f => { ((ComboBox)C(f, "servers")).SelectedIndex = 0; Tick(f, "demo:cities"); HostRun.Press(f, "Insert"); return true; })
+                .OnForm(Dlg, When(".", f => { seen.Add(Status(f)); HostRun.Press(f, "Cancel"); }))
+                .OnForm(Dlg, When("cancelled.", f => { seen.Add(Status(f)); f.Close(); }));
             try { host.Run("WFS_Import"); }
             finally
             {
@@ -119,15 +119,8 @@ namespace Tests
         }
 
         [Fact]
-        public void Capabilities_TypeTitles_UninitialisedGetFeatureRequestThrows()
+        public void GetFeatureRequest_WithoutRangeOrTypes_Throws()
         {
-            MapServerFixture.Ensure();
-            var file = Path.GetTempFileName();
-            var log = new GIS.Utils.GisImport_Log(new Library.Logger_TxtFile(file + ".log"), "");
-            var caps = (WFS_Capabilities_Response)new WFS.Model.WFSConfigProvider().Get(MapServerFixture.Url + "/wfs", file, ref log);
-            Assert.Equal("demo:cities=Cities demo:rivers=Rivers demo:parks=National parks", string.Join(" ", caps.Typenames.Select(t => t.Key + "=" + t.Value)));
-            File.Delete(file);
-            File.Delete(file + ".log");
             var wgs = ProjectionInfo.FromEpsgCode(4326);
             var area = new WFS_Area(new NetTopologySuite.Geometries.Point(19.5, 49.5), new NetTopologySuite.Geometries.Point(20, 50), wgs);
             Assert.Throws<WFS_Error_NotInitializedRequest>(() => new WFS_Data_Request { CRC = wgs, Typenames = "demo:parks", Typename = "demo:parks" }.ToString());
