@@ -12,13 +12,14 @@ namespace GIS
     // ('#' starts a comment). The cache index (cacheStore) holds "address<TAB>file" lines, the files
     // being capabilities stored in configurationsPath; a server's capabilities are downloaded once and
     // then read from there. An answer that is not valid capabilities is neither kept nor indexed.
-    public class GisServers : IServersRepository
+    public class GisServers
     {
         readonly string _cacheStore, _configurationsPath;
+        readonly IGisConfigProvider _provider;
 
         public GisServers(string serversCfg, IGisConfigProvider provider, string cacheStore, string configurationsPath)
         {
-            configProvider = provider;
+            _provider = provider;
             _cacheStore = cacheStore;
             _configurationsPath = configurationsPath;
             Names = File.Exists(serversCfg)
@@ -27,7 +28,6 @@ namespace GIS
         }
 
         public List<string> Names { get; }
-        public IGisConfigProvider configProvider { get; }
         public GisImport_Log Log { get; set; }
 
         public IGisDataConfig GetConfig(string serverName)
@@ -35,14 +35,14 @@ namespace GIS
             var index = Cache();
             string file;
             if (index.TryGetValue(serverName, out file) && File.Exists(_configurationsPath + file))
-                return configProvider.Load(_configurationsPath + file);
+                return _provider.Load(_configurationsPath + file);
 
             file = Path.GetFileName(UserFile.RandomFileName(_configurationsPath, ".xml"));
             var log = Log;
             IGisDataConfig cfg = null;
             try
             {
-                cfg = configProvider.Get(serverName, _configurationsPath + file, ref log);
+                cfg = _provider.Get(serverName, _configurationsPath + file, ref log);
             }
             finally
             {

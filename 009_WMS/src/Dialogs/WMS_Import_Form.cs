@@ -20,10 +20,10 @@ namespace WMS
     // range) and the dialog closes with OK, one that does not is deleted and reported.
     public class WMS_Import_Form : Gis_Import_dlg
     {
-        protected WMSCapabilities caps;
-        protected ImageFormat format;
-        protected ImageSize size;
-        protected Button Insert_btn;
+        WMSCapabilities caps;
+        ImageFormat format;
+        ImageSize size;
+        Button Insert_btn;
         readonly string _mapsPath;
         readonly List<int> _sizes;
 

@@ -137,7 +137,7 @@ namespace GIS.Dialog
             }
             status.Text = cfg.Title;
             SetConfig(Server, cfg);
-            OnValidConfigFound(this, new ConfigFoundEventArgs(cfg));
+            OnValidConfigFound(this, new ConfigFoundEventArgs());
             EnableDrawButtons();
         }
 
@@ -196,11 +196,5 @@ namespace GIS.Dialog
 
     public class ConfigFoundEventArgs : EventArgs
     {
-        public ConfigFoundEventArgs(IGisDataConfig config)
-        {
-            Config = config;
-        }
-
-        public IGisDataConfig Config { get; }
     }
 }

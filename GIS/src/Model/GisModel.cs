@@ -13,14 +13,12 @@ namespace GIS.Model
     // A service's parsed capabilities.
     public interface IGisDataConfig
     {
-        GisLayers Layers { get; }
         string Title { get; }
         bool IsValid { get; }
     }
 
     public interface IGisCapabilitiesReader
     {
-        IGisDataConfig Load(string path);
     }
 
     // Downloads a server's capabilities to configPath and parses them (Get), or parses a stored copy (Load).
@@ -33,9 +31,6 @@ namespace GIS.Model
     // A source of server configurations.
     public interface IServersRepository
     {
-        IGisConfigProvider configProvider { get; }
-        GisImport_Log Log { get; set; }
-        IGisDataConfig GetConfig(string serverName);
     }
 
     // One KEY=VALUE of an OGC query.

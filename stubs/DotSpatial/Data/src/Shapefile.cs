@@ -9,7 +9,8 @@ using NetTopologySuite.IO.Esri;
 
 namespace DotSpatial.Data
 {
-    public enum FeatureType { Unspecified, Point, Line, Polygon, MultiPoint }
+    // Only polygons are told apart: the plug-ins ask for no other type.
+    public enum FeatureType { Unspecified, Polygon }
 
     // One shape and its row of the attribute table.
     public class Feature
@@ -34,9 +35,7 @@ namespace DotSpatial.Data
             var sf = new Shapefile();
             using (var reader = NetTopologySuite.IO.Esri.Shapefile.OpenRead(fileName))
             {
-                var type = reader.ShapeType;
-                sf.FeatureType = type.IsPoint() ? FeatureType.Point : type.IsMultiPoint() ? FeatureType.MultiPoint
-                    : type.IsPolyLine() ? FeatureType.Line : type.IsPolygon() ? FeatureType.Polygon : FeatureType.Unspecified;
+                sf.FeatureType = reader.ShapeType.IsPolygon() ? FeatureType.Polygon : FeatureType.Unspecified;
                 if (!string.IsNullOrWhiteSpace(reader.Projection))
                     sf.Projection = ProjectionInfo.FromEsriString(reader.Projection);
                 for (int i = 0; i < reader.Fields.Count; i++)
