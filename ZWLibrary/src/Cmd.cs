@@ -40,9 +40,6 @@ namespace ZWLibrary
 
         public abstract ErrorStatus Draw();
 
-        public virtual int ItemsCount()
-        {
-            return Drawn.Count;
-        }
+        public abstract int ItemsCount();
     }
 }

@@ -1,36 +1,32 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZWLibrary;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Runtime;
 
 namespace ZWTests
 {
-    public class ZWAssertException : Exception
-    {
-        public ZWAssertException(string msg) : base(msg) { }
-    }
-
     public static class ZWAssert
     {
         public static void Equals(double actual, double expected, double tol)
         {
             if (Math.Abs(actual - expected) > tol)
-                throw new ZWAssertException("expected " + expected + " +/- " + tol + ", got " + actual);
+                throw new Exception("expected " + expected + " +/- " + tol + ", got " + actual);
         }
 
-        public static new void Equals(int actual, int expected)
+        public static void Equals(int actual, int expected)
         {
             if (actual != expected)
-                throw new ZWAssertException("expected " + expected + ", got " + actual);
+                throw new Exception("expected " + expected + ", got " + actual);
         }
     }
 
-    // A test in the drawing, with its own transaction; EraseDrawn erases what it appended.
+    // A test in the drawing, with its own transaction; EraseDrawn erases what it appended to the current space.
     public abstract class T_TestCase
     {
         protected Transaction tr;
-        readonly List<ObjectId> _drawn = new List<ObjectId>();
+        List<ObjectId> _before;
 
         public virtual ErrorStatus Initialize() { return ErrorStatus.OK; }
         public abstract void Evaluate();
@@ -38,29 +34,23 @@ namespace ZWTests
 
         protected void startTransaction()
         {
-            var db = Cmd.Doc.Database;
-            db.ObjectAppended -= OnAppended;
-            db.ObjectAppended += OnAppended;
-            tr = db.TransactionManager.StartTransaction();
+            tr = Cmd.Doc.Database.TransactionManager.StartTransaction();
+            _before = Space().ToList();
         }
 
-        void OnAppended(object sender, ObjectEventArgs e)
+        IEnumerable<ObjectId> Space()
         {
-            if (e.DBObject is Entity)
-                _drawn.Add(e.DBObject.ObjectId);
+            return ((BlockTableRecord)tr.GetObject(Cmd.Doc.Database.CurrentSpaceId, OpenMode.ForRead)).Cast<ObjectId>();
         }
 
         protected void EraseDrawn()
         {
-            foreach (var id in _drawn)
-                if (!id.IsErased)
-                    tr.GetObject(id, OpenMode.ForWrite).Erase();
-            _drawn.Clear();
+            foreach (var id in Space().Except(_before).ToList())
+                tr.GetObject(id, OpenMode.ForWrite).Erase();
         }
 
         internal void Close()
         {
-            Cmd.Doc.Database.ObjectAppended -= OnAppended;
             tr?.Dispose();
         }
     }

@@ -174,9 +174,9 @@ namespace Tests
             Assert.True(new NetTopologySuite.IO.WKTReader().Read("POLYGON((0 0,30 0,30 30,20 30,20 10,10 10,10 30,0 30,0 0),(2 2,28 2,28 8,2 8,2 2))")
                 .Contains(new NetTopologySuite.Geometries.Point(inside.X, inside.Y)), inside.ToString());
             Assert.Equal("parcels", texts[2].Layer);
-            using (var tr = host.Session.Document.Database.TransactionManager.StartTransaction())
-                Assert.Equal(new short[] { 7, 7, 7 }, new[] { "well", "roads", "parcels" }.Select(l => ((LayerTableRecord)tr.GetObject(
-                    ((LayerTable)tr.GetObject(host.Session.Document.Database.LayerTableId, OpenMode.ForRead))[l], OpenMode.ForRead)).Color.ColorIndex));
+            var list = host.Run("LIST");
+            foreach (var l in new[] { "well", "roads", "parcels" })
+                Assert.Contains("Layer \"" + l + "\" color=7\n", list);
         }
 
         [Fact]

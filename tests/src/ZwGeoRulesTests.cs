@@ -85,8 +85,8 @@ namespace Tests
                 var back = ShpEntityFactory.Create(gis.ObjectId, tr);
                 Assert.Equal("roads", back.Table);
                 Assert.Equal(new KeyValuePair<string, object>[] { new KeyValuePair<string, object>("name", "Main"), new KeyValuePair<string, object>("lanes", 2.0), new KeyValuePair<string, object>("code", "007") }, back.Values.ToArray());
-                Assert.Equal(new object[] { ShpEntity.AppName, "roads", "name", "Main", "lanes", 2.0, "code", "007" }, gis.XData.AsArray().Select(v => v.Value));
-                Assert.Equal(new short[] { 1001, 1000, 1000, 1000, 1000, 1040, 1000, 1000 }, gis.XData.AsArray().Select(v => v.TypeCode));
+                Assert.Equal(new object[] { ShpEntity.AppName, "roads", "name", "Main", "lanes", 2.0, "code", "007" }, gis.GetXDataForApplication(ShpEntity.AppName).AsArray().Select(v => v.Value));
+                Assert.Equal(new short[] { 1001, 1000, 1000, 1000, 1000, 1040, 1000, 1000 }, gis.GetXDataForApplication(ShpEntity.AppName).AsArray().Select(v => v.TypeCode));
                 Assert.Null(ShpEntityFactory.Create(plain.ObjectId, tr));
             }
         }

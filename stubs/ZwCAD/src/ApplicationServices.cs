@@ -24,7 +24,6 @@ namespace ZwSoft.ZwCAD.ApplicationServices
     {
         readonly List<Document> _docs = new List<Document>();
         public Document MdiActiveDocument { get; private set; }
-        public int Count => _docs.Count;
         public event DocumentCollectionEventHandler DocumentCreated;
         public event DocumentCollectionEventHandler DocumentActivated;
 
@@ -52,18 +51,13 @@ namespace ZwSoft.ZwCAD.ApplicationServices
 
     public partial class Document
     {
-        static int _count;
         public Database Database { get; } = new Database();
         public Editor Editor { get; }
-        public string Name { get; }
         public event EventHandler ViewChanged;
+        public event EventHandler ImpliedSelectionChanged;
         internal ViewTableRecord View = new ViewTableRecord { CenterPoint = new Point2d(0, 0), Width = 400, Height = 300 };
 
-        internal Document()
-        {
-            Editor = new Editor(this);
-            Name = "Drawing" + ++_count + ".dwg";
-        }
+        internal Document() { Editor = new Editor(this); }
 
         public DocumentLock LockDocument() { return new DocumentLock(); }
 
@@ -72,6 +66,8 @@ namespace ZwSoft.ZwCAD.ApplicationServices
             View = new ViewTableRecord { CenterPoint = view.CenterPoint, Width = view.Width, Height = view.Height };
             ViewChanged?.Invoke(this, EventArgs.Empty);
         }
+
+        internal void OnImpliedSelectionChanged() { ImpliedSelectionChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     // The host runs one command at a time, so a lock has nothing to hold off.

@@ -1,4 +1,4 @@
-// Stand-in for the CAD host: ZwSoft.ZwCAD.Colors, a colour given by its AutoCAD Color Index (ACI).
+// Stand-in for the CAD host: ZwSoft.ZwCAD.Colors, a colour given by its colour index.
 namespace ZwSoft.ZwCAD.Colors
 {
     public enum ColorMethod { ByAci = 0xC3 }

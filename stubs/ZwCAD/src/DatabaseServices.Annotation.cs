@@ -1,7 +1,6 @@
 // Stand-in for the CAD host: single-line texts, hatches, entity and layer colours, and their part of LIST.
 // A hatch keeps its boundary loops as points; its pattern lines are not computed.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using ZwSoft.ZwCAD.Colors;
 using ZwSoft.ZwCAD.Geometry;
@@ -28,7 +27,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public override Extents3d GeomExtents => new Extents3d(Position, Position + new Vector3d(0.6 * Height * TextString.Length, Height, 0));
         public override void TransformBy(Matrix3d transform) { Position = Position.TransformBy(transform); }
-        internal override string ListDetails() { return "at " + Position + " height=" + Height.ToString(CultureInfo.InvariantCulture) + " \"" + TextString + "\""; }
+        internal override string ListDetails() { return "at " + Position + " height=" + Num.F(Height) + " \"" + TextString + "\""; }
     }
 
     public enum HatchPatternType { PreDefined = 1 }
@@ -72,7 +71,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         internal override string ListDetails()
         {
-            return "pattern=" + PatternName + " scale=" + PatternScale.ToString(CultureInfo.InvariantCulture) + " color=" + ColorIndex + " loops=" + _loops.Count;
+            return "pattern=" + PatternName + " scale=" + Num.F(PatternScale) + " color=" + ColorIndex + " loops=" + _loops.Count;
         }
     }
 }

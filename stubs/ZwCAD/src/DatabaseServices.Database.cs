@@ -16,38 +16,33 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public ObjectId CurrentSpaceId { get; }
         internal ObjectId ImageDictionaryId;
         public event ObjectErasedEventHandler ObjectErased;
-        public event ObjectEventHandler ObjectAppended;
 
         // A new drawing holds a block table with an empty model space.
         public Database()
         {
             TransactionManager = new TransactionManager();
             var bt = new BlockTable();
-            BlockTableId = Add(bt, ObjectId.Null);
+            BlockTableId = Add(bt);
             CurrentSpaceId = bt.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
         }
 
         // Makes obj part of this drawing; the open transaction drops it again unless committed.
-        internal ObjectId Add(DBObject obj, ObjectId owner, Action detach = null)
+        internal ObjectId Add(DBObject obj, Action detach = null)
         {
             if (obj.Database != null)
                 throw new InvalidOperationException("eAlreadyInDb");
             obj.Database = this;
             obj.Handle = ++_nextHandle;
-            obj.OwnerId = owner;
             TransactionManager.RecordUndo(() => { detach?.Invoke(); obj.Drop(); });
-            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
             return obj.ObjectId;
         }
 
-        internal void OnErased(DBObject obj, bool erased)
+        internal void OnErased(DBObject obj)
         {
-            ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased));
+            ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj));
         }
 
-        internal BlockTableRecord ModelSpace => (BlockTableRecord)CurrentSpaceId.Object;
-
-        internal IEnumerable<Entity> ModelSpaceEntities => ModelSpace.Entities;
+        internal IEnumerable<Entity> ModelSpaceEntities => ((BlockTableRecord)CurrentSpaceId.Object).Entities;
 
         Extents3d Extents
         {
@@ -120,13 +115,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         internal readonly List<Action> Undo = new List<Action>();
         internal Transaction(TransactionManager manager) { _manager = manager; }
 
-        public DBObject GetObject(ObjectId id, OpenMode mode) { return GetObject(id, mode, false); }
-
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+        public DBObject GetObject(ObjectId id, OpenMode mode)
         {
             if (id.IsNull)
                 throw new InvalidOperationException("eNullObjectId");
-            if (id.Object.IsErased && !openErased)
+            if (id.Object.IsErased)
                 throw new InvalidOperationException("eWasErased");
             return id.Object;
         }
@@ -138,71 +131,49 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         }
 
         public void Commit() { _manager.End(this, true); }
-        public void Abort() { _manager.End(this, false); }
         public void Dispose() { _manager.End(this, false); }
     }
 
-    public partial class BlockTable : DBObject, IEnumerable<ObjectId>
-    {
-        readonly Dictionary<string, ObjectId> _records = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
+    public partial class BlockTable : SymbolTable { }
 
-        public bool Has(string name) { return _records.ContainsKey(name) && !_records[name].IsErased; }
-        public ObjectId this[string name] => _records[name];
-
-        public ObjectId Add(BlockTableRecord record)
-        {
-            if (Has(record.Name))
-                throw new InvalidOperationException("eDuplicateRecordName");
-            var id = Database.Add(record, ObjectId, () => _records.Remove(record.Name));
-            _records[record.Name] = id;
-            return id;
-        }
-
-        public IEnumerator<ObjectId> GetEnumerator() { return _records.Values.Where(i => !i.IsErased).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
-
-    public partial class BlockTableRecord : DBObject, IEnumerable<ObjectId>
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
         public const string ModelSpace = "*Model_Space";
         readonly List<ObjectId> _entities = new List<ObjectId>();
-        public string Name { get; set; }
-        public Point3d Origin { get; set; }
 
         public ObjectId AppendEntity(Entity entity)
         {
-            var id = Database.Add(entity, ObjectId, () => _entities.Remove(entity.ObjectId));
+            var id = Database.Add(entity, () => _entities.Remove(entity.ObjectId));
             _entities.Add(id);
             return id;
         }
 
         // The entities that are not erased, in drawing order.
-        internal IEnumerable<Entity> Entities => _entities.Where(i => !i.IsErased).Select(i => (Entity)i.Object).ToList();
+        internal IEnumerable<Entity> Entities => this.Select(i => (Entity)i.Object);
 
         public IEnumerator<ObjectId> GetEnumerator() { return _entities.Where(i => !i.IsErased).ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    // An insert of a block record; BlockTransform maps the record's geometry to its place.
+    // An insert of a block record (its origin at 0,0,0); BlockTransform maps the record's geometry to its place.
     public partial class BlockReference : Entity
     {
-        Matrix3d _transform;
-        public ObjectId BlockTableRecord { get; }
+        readonly ObjectId _record;
 
         public BlockReference(Point3d position, ObjectId blockTableRecordId)
         {
-            BlockTableRecord = blockTableRecordId;
-            _transform = Matrix3d.Displacement(position.GetAsVector());
+            _record = blockTableRecordId;
+            BlockTransform = Matrix3d.Displacement(position.GetAsVector());
         }
 
-        BlockTableRecord Record => (BlockTableRecord)BlockTableRecord.Object;
+        BlockTableRecord Record => (BlockTableRecord)_record.Object;
 
-        public Matrix3d BlockTransform => _transform * Matrix3d.Displacement(-Record.Origin.GetAsVector());
+        public Matrix3d BlockTransform { get; private set; }
 
         public Point3d Position
         {
-            get { return Point3d.Origin.TransformBy(_transform); }
-            set { _transform = Matrix3d.Displacement(value - Position) * _transform; }
+            get { return Point3d.Origin.TransformBy(BlockTransform); }
+            set { BlockTransform = Matrix3d.Displacement(value - Position) * BlockTransform; }
         }
 
         public override Extents3d GeomExtents
@@ -213,18 +184,18 @@ namespace ZwSoft.ZwCAD.DatabaseServices
                 foreach (var ent in Record.Entities)
                     e.AddExtents(ent.GeomExtents);
                 if (e.IsEmpty)
-                    e.AddPoint(Record.Origin);
+                    e.AddPoint(Point3d.Origin);
                 e.TransformBy(BlockTransform);
                 return e;
             }
         }
 
-        public override void TransformBy(Matrix3d transform) { _transform = transform * _transform; }
+        public override void TransformBy(Matrix3d transform) { BlockTransform = transform * BlockTransform; }
 
         internal override string ListDetails() { return "block=" + Record.Name; }
     }
 
-    public partial class DBDictionary : DBObject, IEnumerable<DBDictionaryEntry>
+    public partial class DBDictionary : DBObject
     {
         readonly Dictionary<string, ObjectId> _entries = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
 
@@ -233,22 +204,12 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public ObjectId SetAt(string key, DBObject value)
         {
-            var id = value.Database == null ? Database.Add(value, ObjectId, () => _entries.Remove(key)) : value.ObjectId;
+            var id = value.Database == null ? Database.Add(value, () => _entries.Remove(key)) : value.ObjectId;
             _entries[key] = id;
             return id;
         }
 
-        public IEnumerator<DBDictionaryEntry> GetEnumerator()
-        {
-            return _entries.Where(e => !e.Value.IsErased).Select(e => new DBDictionaryEntry(e.Key, e.Value)).ToList().GetEnumerator();
-        }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
-
-    public partial struct DBDictionaryEntry
-    {
-        public string Key { get; }
-        public ObjectId Value { get; }
-        public DBDictionaryEntry(string key, ObjectId value) { Key = key; Value = value; }
+        // The key of the entry that holds id; "" when none does.
+        internal string KeyOf(ObjectId id) { return id.IsErased ? "" : _entries.FirstOrDefault(e => e.Value == id).Key ?? ""; }
     }
 }

@@ -5,9 +5,9 @@ using ZwSoft.ZwCAD.Runtime;
 
 namespace ZwSoft.ZwCAD.DatabaseServices
 {
-    public enum GripStatus { GripsDone = 0, GripsToBeDeleted = 1, DimDataToBeDeleted = 2, GripStart = 3, GripEnd = 4, GripAbort = 5 }
+    public enum GripStatus { GripsDone = 0 }
 
-    public enum GetGripPointsFlags { GripPointsOnly = 1, GripPointsAndStretchPoints = 2 }
+    public enum GetGripPointsFlags { }
 
     public partial class GripData { }
 

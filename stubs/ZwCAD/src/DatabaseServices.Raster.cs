@@ -2,7 +2,6 @@
 // dictionary under a name.
 using System;
 using System.IO;
-using System.Linq;
 using ZwSoft.ZwCAD.Geometry;
 
 namespace ZwSoft.ZwCAD.DatabaseServices
@@ -10,26 +9,25 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public partial class RasterImageDef : DBObject
     {
         public string SourceFileName { get; set; }
-        public bool IsLoaded { get; private set; }
 
         // The full path of the image file (backslashes read as folder separators).
         public string ActiveFileName => Path.GetFullPath(SourceFileName.Replace('\\', Path.DirectorySeparatorChar));
 
+        // This host shows no images: loading only checks that the file is there, unloading has nothing to free.
         public void Load()
         {
             if (!File.Exists(ActiveFileName))
                 throw new FileNotFoundException("eFileNotFound", ActiveFileName);
-            IsLoaded = true;
         }
 
-        public void Unload(bool modifyDatabase) { IsLoaded = false; }
+        public void Unload(bool modifyDatabase) { }
 
         public static ObjectId GetImageDictionary(Database db) { return db.ImageDictionaryId; }
 
         public static ObjectId CreateImageDictionary(Database db)
         {
             if (db.ImageDictionaryId.IsNull || db.ImageDictionaryId.IsErased)
-                db.ImageDictionaryId = db.Add(new DBDictionary(), ObjectId.Null, () => db.ImageDictionaryId = ObjectId.Null);
+                db.ImageDictionaryId = db.Add(new DBDictionary(), () => db.ImageDictionaryId = ObjectId.Null);
             return db.ImageDictionaryId;
         }
     }
@@ -53,9 +51,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             get
             {
                 var dict = Database == null ? ObjectId.Null : RasterImageDef.GetImageDictionary(Database);
-                if (dict.IsNull)
-                    return "";
-                return ((DBDictionary)dict.Object).Where(e => e.Value == ImageDefId).Select(e => e.Key).FirstOrDefault() ?? "";
+                return dict.IsNull ? "" : ((DBDictionary)dict.Object).KeyOf(ImageDefId);
             }
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the CAD host: extended entity data (XData) under registered application names, the
-// symbol tables of layers and registered applications, and their part of LIST.
+// symbol tables of blocks, layers and registered applications, and their part of LIST.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,16 +8,12 @@ using System.Linq;
 
 namespace ZwSoft.ZwCAD.DatabaseServices
 {
-    public partial class ResultBuffer : IEnumerable<TypedValue>, IDisposable
+    public partial class ResultBuffer
     {
         readonly List<TypedValue> _values = new List<TypedValue>();
-        public ResultBuffer() { }
         public ResultBuffer(params TypedValue[] values) { _values.AddRange(values); }
         public void Add(TypedValue value) { _values.Add(value); }
         public TypedValue[] AsArray() { return _values.ToArray(); }
-        public void Dispose() { }
-        public IEnumerator<TypedValue> GetEnumerator() { return _values.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _values.GetEnumerator(); }
     }
 
     public partial class DBObject
@@ -26,44 +22,29 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         // Per application its values; replaced as a whole on each change, so clones share nothing that changes.
         Dictionary<string, TypedValue[]> _xdata = new Dictionary<string, TypedValue[]>(StringComparer.OrdinalIgnoreCase);
 
-        // Get: every application's section (1001 name, then its values), null when none.
-        // Set: replaces the sections of the applications named (a name with no values removes its section);
-        // an application must be registered in the drawing's RegAppTable.
+        // Replaces the section of one application: its 1001 name, then its values (the plug-ins write
+        // one section at a time). The application must be registered in the drawing's RegAppTable.
         public ResultBuffer XData
         {
-            get { return Sections(_xdata.Keys); }
             set
             {
-                var data = new Dictionary<string, TypedValue[]>(_xdata, StringComparer.OrdinalIgnoreCase);
                 var values = value.AsArray();
-                for (int i = 0; i < values.Length; )
-                {
-                    if (values[i].TypeCode != RegAppCode)
-                        throw new InvalidOperationException("eBadDxfSequence");
-                    var app = (string)values[i].Value;
-                    if (Database != null && !((RegAppTable)Database.RegAppTableId.Object).Has(app))
-                        throw new InvalidOperationException("eRegappIdNotFound");
-                    int end = Array.FindIndex(values, i + 1, v => v.TypeCode == RegAppCode);
-                    if (end < 0) end = values.Length;
-                    if (end == i + 1) data.Remove(app); else data[app] = values.Skip(i + 1).Take(end - i - 1).ToArray();
-                    i = end;
-                }
+                if (values.Length == 0 || values[0].TypeCode != RegAppCode || values.Skip(1).Any(v => v.TypeCode == RegAppCode))
+                    throw new InvalidOperationException("eBadDxfSequence");
+                var app = (string)values[0].Value;
+                if (Database != null && !((RegAppTable)Database.RegAppTableId.Object).Has(app))
+                    throw new InvalidOperationException("eRegappIdNotFound");
                 var old = _xdata;
-                _xdata = data;
+                _xdata = new Dictionary<string, TypedValue[]>(_xdata, StringComparer.OrdinalIgnoreCase) { [app] = values.Skip(1).ToArray() };
                 Database?.TransactionManager.RecordUndo(() => _xdata = old);
             }
         }
 
-        // The application's section, null when the object has none.
+        // The application's section (1001 name, then its values), null when the object has none.
         public ResultBuffer GetXDataForApplication(string applicationName)
         {
-            return _xdata.ContainsKey(applicationName) ? Sections(new[] { applicationName }) : null;
-        }
-
-        ResultBuffer Sections(IEnumerable<string> apps)
-        {
-            var values = apps.SelectMany(a => new[] { new TypedValue(RegAppCode, a) }.Concat(_xdata[a])).ToArray();
-            return values.Length == 0 ? null : new ResultBuffer(values);
+            TypedValue[] values;
+            return _xdata.TryGetValue(applicationName, out values) ? new ResultBuffer(new[] { new TypedValue(RegAppCode, applicationName) }.Concat(values).ToArray()) : null;
         }
 
         // LIST shows each section: xdata APP: "text" 1.5 ...
@@ -86,13 +67,12 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         readonly Dictionary<string, ObjectId> _records = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
 
         public bool Has(string name) { return _records.ContainsKey(name) && !_records[name].IsErased; }
-        public ObjectId this[string name] => _records[name];
 
         public ObjectId Add(SymbolTableRecord record)
         {
             if (Has(record.Name))
                 throw new InvalidOperationException("eDuplicateRecordName");
-            var id = Database.Add(record, ObjectId, () => _records.Remove(record.Name));
+            var id = Database.Add(record, () => _records.Remove(record.Name));
             _records[record.Name] = id;
             return id;
         }
@@ -120,7 +100,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             if (id.IsNull || id.IsErased)
             {
                 var table = new T();
-                id = Add(table, ObjectId.Null);
+                id = Add(table);
                 table.Add(new R { Name = first });
             }
             return id;

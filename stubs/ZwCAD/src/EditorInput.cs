@@ -13,29 +13,18 @@ using ZwSoft.ZwCAD.Geometry;
 
 namespace ZwSoft.ZwCAD.EditorInput
 {
-    public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
+    public enum PromptStatus { None = 5000, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
 
-    public enum SelectionMethod { NonGraphical = 0, PickPoint = 1, Window = 2, Crossing = 3, Fence = 4, SubEntity = 5, Unavailable = 6 }
+    public enum SelectionMethod { NonGraphical = 0, PickPoint = 1, Crossing = 3 }
 
-    public partial class KeywordCollection : IEnumerable<string>
+    public partial class KeywordCollection
     {
         readonly List<string> _words = new List<string>();
         public string Default { get; set; }
-        public int Count => _words.Count;
         public void Add(string globalName) { _words.Add(globalName); }
 
-        // The keyword the input names: the whole word or a prefix of only one keyword.
-        internal string Match(string input)
-        {
-            var exact = _words.FirstOrDefault(w => string.Equals(w, input, StringComparison.OrdinalIgnoreCase));
-            if (exact != null)
-                return exact;
-            var prefixed = _words.Where(w => w.StartsWith(input, StringComparison.OrdinalIgnoreCase)).ToList();
-            return prefixed.Count == 1 ? prefixed[0] : null;
-        }
-
-        public IEnumerator<string> GetEnumerator() { return _words.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _words.GetEnumerator(); }
+        // The keyword the input names (in any case), null when none.
+        internal string Match(string input) { return _words.FirstOrDefault(w => string.Equals(w, input, StringComparison.OrdinalIgnoreCase)); }
     }
 
     public abstract partial class PromptOptions
@@ -47,14 +36,13 @@ namespace ZwSoft.ZwCAD.EditorInput
 
     public partial class PromptPointOptions : PromptOptions
     {
-        public bool AllowNone { get; set; }
         public PromptPointOptions(string message) : base(message) { }
     }
 
+    // The base point would anchor the rubber band of a screen; a typed corner needs none.
     public partial class PromptCornerOptions : PromptPointOptions
     {
-        public Point3d BasePoint { get; set; }
-        public PromptCornerOptions(string message, Point3d basePoint) : base(message) { BasePoint = basePoint; }
+        public PromptCornerOptions(string message, Point3d basePoint) : base(message) { }
     }
 
     public partial class PromptKeywordOptions : PromptOptions
@@ -99,7 +87,6 @@ namespace ZwSoft.ZwCAD.EditorInput
     public partial class PromptEntityResult : PromptResult
     {
         public ObjectId ObjectId { get; internal set; }
-        public Point3d PickedPoint { get; internal set; }
         internal PromptEntityResult(PromptStatus status) : base(status) { }
     }
 
@@ -138,7 +125,7 @@ namespace ZwSoft.ZwCAD.EditorInput
     {
         readonly PickPointDescriptor[] _corners;
         internal CrossingOrWindowSelectedObject(ObjectId id, SelectionMethod method, PickPointDescriptor[] corners) : base(id, method) { _corners = corners; }
-        public PickPointDescriptor[] GetPickPoints() { return (PickPointDescriptor[])_corners.Clone(); }
+        public PickPointDescriptor[] GetPickPoints() { return _corners; }
     }
 
     public partial class SelectionSet : IEnumerable<SelectedObject>
@@ -146,13 +133,12 @@ namespace ZwSoft.ZwCAD.EditorInput
         readonly List<SelectedObject> _items;
         internal SelectionSet(List<SelectedObject> items) { _items = items; }
         public int Count => _items.Count;
-        public SelectedObject this[int i] => _items[i];
         public ObjectId[] GetObjectIds() { return _items.Select(s => s.ObjectId).ToArray(); }
         public IEnumerator<SelectedObject> GetEnumerator() { return _items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
     }
 
-    // Filters by DxfCode.Start: the entity's DXF name, or one of a comma-separated list.
+    // Filters by DxfCode.Start: the entity's DXF name.
     public partial class SelectionFilter
     {
         readonly TypedValue[] _values;
@@ -164,14 +150,11 @@ namespace ZwSoft.ZwCAD.EditorInput
             {
                 if (v.TypeCode != (int)DxfCode.Start)
                     throw new NotSupportedException("Selection filter code " + v.TypeCode);
-                var names = Convert.ToString(v.Value).Split(',').Select(n => n.Trim());
-                if (!names.Contains(RXObjectClass(e).DxfName, StringComparer.OrdinalIgnoreCase))
+                if (!string.Equals(Convert.ToString(v.Value), Runtime.RXObject.GetClass(e.GetType()).DxfName, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
             return true;
         }
-
-        static Runtime.RXClass RXObjectClass(Entity e) { return Runtime.RXObject.GetClass(e.GetType()); }
     }
 
     public partial class Editor
@@ -180,10 +163,7 @@ namespace ZwSoft.ZwCAD.EditorInput
         ObjectId[] _implied = new ObjectId[0];
         internal Editor(Document doc) { _doc = doc; }
 
-        public void WriteMessage(string message, params object[] parameter)
-        {
-            Session.Print(parameter == null || parameter.Length == 0 ? message : string.Format(message, parameter));
-        }
+        public void WriteMessage(string message) { Session.Print(message); }
 
         public ViewTableRecord GetCurrentView()
         {
@@ -193,15 +173,13 @@ namespace ZwSoft.ZwCAD.EditorInput
 
         public void SetCurrentView(ViewTableRecord view) { _doc.SetView(view); }
 
-        public PromptPointResult GetPoint(string message) { return GetPoint(new PromptPointOptions(message)); }
-
         public PromptPointResult GetPoint(PromptPointOptions options)
         {
             while (true)
             {
                 var line = Session.Ask(options.Message);
-                if (line == null || line.Length == 0)
-                    return new PromptPointResult(line == null || !options.AllowNone ? PromptStatus.Cancel : PromptStatus.None);
+                if (string.IsNullOrEmpty(line))
+                    return new PromptPointResult(PromptStatus.Cancel);
                 Point3d p;
                 if (TryPoint(line, out p))
                     return new PromptPointResult(PromptStatus.OK) { Value = p };
@@ -213,8 +191,6 @@ namespace ZwSoft.ZwCAD.EditorInput
         }
 
         public PromptPointResult GetCorner(PromptCornerOptions options) { return GetPoint(options); }
-
-        public PromptEntityResult GetEntity(string message) { return GetEntity(new PromptEntityOptions(message)); }
 
         public PromptEntityResult GetEntity(PromptEntityOptions options)
         {
@@ -238,7 +214,7 @@ namespace ZwSoft.ZwCAD.EditorInput
                 else if (!options.Accepts(e))
                     Session.Print("\n" + options.RejectMessage);
                 else
-                    return new PromptEntityResult(PromptStatus.OK) { ObjectId = e.ObjectId, PickedPoint = p };
+                    return new PromptEntityResult(PromptStatus.OK) { ObjectId = e.ObjectId };
             }
         }
 
@@ -260,9 +236,7 @@ namespace ZwSoft.ZwCAD.EditorInput
             }
         }
 
-        public PromptSelectionResult GetSelection() { return GetSelection(new PromptSelectionOptions(), null); }
         public PromptSelectionResult GetSelection(PromptSelectionOptions options) { return GetSelection(options, null); }
-        public PromptSelectionResult GetSelection(SelectionFilter filter) { return GetSelection(new PromptSelectionOptions(), filter); }
 
         public PromptSelectionResult GetSelection(PromptSelectionOptions options, SelectionFilter filter)
         {
@@ -306,11 +280,9 @@ namespace ZwSoft.ZwCAD.EditorInput
             return false;
         }
 
-        public PromptSelectionResult SelectAll() { return SelectAll(null); }
-
         public PromptSelectionResult SelectAll(SelectionFilter filter)
         {
-            return Result(_doc.Database.ModelSpaceEntities.Where(e => filter == null || filter.Matches(e))
+            return Result(_doc.Database.ModelSpaceEntities.Where(e => filter.Matches(e))
                 .Select(e => new SelectedObject(e.ObjectId, SelectionMethod.NonGraphical)).ToList());
         }
 
@@ -321,6 +293,7 @@ namespace ZwSoft.ZwCAD.EditorInput
         }
 
         public void SetImpliedSelection(ObjectId[] selectedObjects) { _implied = selectedObjects ?? new ObjectId[0]; _doc.OnImpliedSelectionChanged(); }
+        internal bool IsImplied(ObjectId id) { return _implied.Contains(id); }
 
         static PromptSelectionResult Result(List<SelectedObject> items)
         {

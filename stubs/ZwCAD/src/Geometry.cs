@@ -1,6 +1,5 @@
 // Stand-in for the CAD host: plain value types of ZwSoft.ZwCAD.Geometry.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -33,13 +32,11 @@ namespace ZwSoft.ZwCAD.Geometry
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public static Vector3d XAxis => new Vector3d(1, 0, 0);
         public static Vector3d YAxis => new Vector3d(0, 1, 0);
-        public static Vector3d ZAxis => new Vector3d(0, 0, 1);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
         public Vector3d TransformBy(Matrix3d m) { return m.Apply(X, Y, Z, 0); }
         internal Point3d AsPoint() { return new Point3d(X, Y, Z); }
         public static Vector3d operator *(Vector3d v, double s) { return new Vector3d(v.X * s, v.Y * s, v.Z * s); }
         public static Vector3d operator +(Vector3d a, Vector3d b) { return new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
-        public static Vector3d operator -(Vector3d v) { return new Vector3d(-v.X, -v.Y, -v.Z); }
         public override string ToString() { return "(" + Num.F(X) + "," + Num.F(Y) + "," + Num.F(Z) + ")"; }
     }
 
@@ -56,7 +53,6 @@ namespace ZwSoft.ZwCAD.Geometry
         Matrix3d(double[] m) { _m = m; }
         double[] M => _m ?? new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
 
-        public static Matrix3d Identity => new Matrix3d(null);
         public static Matrix3d Displacement(Vector3d v)
         {
             return new Matrix3d(new double[] { 1, 0, 0, v.X, 0, 1, 0, v.Y, 0, 0, 1, v.Z, 0, 0, 0, 1 });
@@ -65,7 +61,6 @@ namespace ZwSoft.ZwCAD.Geometry
         {
             return new Matrix3d(new double[] { s, 0, 0, c.X * (1 - s), 0, s, 0, c.Y * (1 - s), 0, 0, s, c.Z * (1 - s), 0, 0, 0, 1 });
         }
-        public Vector3d Translation => new Vector3d(M[3], M[7], M[11]);
 
         internal Vector3d Apply(double x, double y, double z, double w)
         {
@@ -91,29 +86,23 @@ namespace ZwSoft.ZwCAD.Geometry
         public CoordinateSystem3d(Point3d origin, Vector3d xAxis, Vector3d yAxis) { Origin = origin; Xaxis = xAxis; Yaxis = yAxis; }
     }
 
-    public partial class Point3dCollection : IEnumerable<Point3d>
+    public partial class Point3dCollection
     {
         readonly List<Point3d> _items = new List<Point3d>();
-        public int Add(Point3d p) { _items.Add(p); return _items.Count - 1; }
+        public void Add(Point3d p) { _items.Add(p); }
         public int Count => _items.Count;
-        public Point3d this[int i] { get { return _items[i]; } set { _items[i] = value; } }
-        public IEnumerator<Point3d> GetEnumerator() { return _items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
+        public Point3d this[int i] => _items[i];
     }
 
-    public partial class IntegerCollection : IEnumerable<int>
+    public partial class IntegerCollection
     {
-        readonly List<int> _items = new List<int>();
-        public IntegerCollection() { }
-        public IntegerCollection(int[] values) { _items.AddRange(values); }
-        public int Add(int v) { _items.Add(v); return _items.Count - 1; }
-        public int Count => _items.Count;
-        public int this[int i] { get { return _items[i]; } set { _items[i] = value; } }
-        public IEnumerator<int> GetEnumerator() { return _items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
+        readonly int[] _items;
+        public IntegerCollection() : this(new int[0]) { }
+        public IntegerCollection(int[] values) { _items = values; }
+        public int this[int i] => _items[i];
     }
 
-    // Number formatting and parsing shared by the stand-in's printouts and prompts.
+    // Number formatting shared by the stand-in's printouts.
     static class Num
     {
         internal static string F(double v) { return v.ToString("0.######", CultureInfo.InvariantCulture); }

@@ -12,9 +12,9 @@ namespace ZwSoft.ZwCAD.Runtime
     }
 
     [Flags]
-    public enum CommandFlags { Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4 }
+    public enum CommandFlags { Modal = 0, UsePickSet = 2 }
 
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Method)]
     public sealed partial class CommandMethodAttribute : Attribute
     {
         public string GlobalName { get; }
@@ -29,32 +29,19 @@ namespace ZwSoft.ZwCAD.Runtime
         void Terminate();
     }
 
-    // One runtime class per managed type; its Name is the type's name.
+    // The runtime class of a managed type; its Name is the type's name.
     public partial class RXClass
     {
-        static readonly Dictionary<Type, RXClass> _classes = new Dictionary<Type, RXClass>();
         internal readonly Type Type;
-        RXClass(Type t) { Type = t; }
+        internal RXClass(Type t) { Type = t; }
         public string Name => Type.Name;
         // The DXF entity name that selection filters match (DxfCode.Start).
         public string DxfName => Type.Name == "RasterImage" ? "IMAGE" : Type.Name == "BlockReference" ? "INSERT" : Type.Name.ToUpperInvariant();
-
-        internal static RXClass Of(Type t)
-        {
-            lock (_classes)
-            {
-                RXClass c;
-                if (!_classes.TryGetValue(t, out c))
-                    _classes[t] = c = new RXClass(t);
-                return c;
-            }
-        }
     }
 
-    public partial class RXObject : IDisposable
+    public partial class RXObject
     {
-        public static RXClass GetClass(Type type) { return RXClass.Of(type); }
-        public virtual void Dispose() { }
+        public static RXClass GetClass(Type type) { return new RXClass(type); }
     }
 
     // Overrules registered per runtime class; the host asks them while Overruling is on.
@@ -69,11 +56,6 @@ namespace ZwSoft.ZwCAD.Runtime
             if (addAtLast) _registered.Add(entry); else _registered.Insert(0, entry);
         }
 
-        public static void RemoveOverrule(RXClass targetClass, Overrule overrule)
-        {
-            _registered.RemoveAll(e => e.Key == targetClass && e.Value == overrule);
-        }
-
         public virtual bool IsApplicable(RXObject overruledSubject) { return true; }
 
         // The first registered overrule of type T for the subject's class that applies to it.
@@ -81,9 +63,8 @@ namespace ZwSoft.ZwCAD.Runtime
         {
             if (!Overruling)
                 return null;
-            var cls = GetClass(subject.GetType());
-            foreach (var e in _registered.ToArray())
-                if (e.Key == cls && e.Value is T && e.Value.IsApplicable(subject))
+            foreach (var e in _registered)
+                if (e.Key.Type == subject.GetType() && e.Value is T && e.Value.IsApplicable(subject))
                     return (T)e.Value;
             return null;
         }
