@@ -8,7 +8,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public partial class DBPoint : Entity
     {
         public Point3d Position { get; set; }
-        public DBPoint() { }
         public DBPoint(Point3d position) { Position = position; }
         public override Extents3d GeomExtents => new Extents3d(Position, Position);
         public override void TransformBy(Matrix3d transform) { Position = Position.TransformBy(transform); }

@@ -47,12 +47,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             return _xdata.TryGetValue(applicationName, out values) ? new ResultBuffer(new[] { new TypedValue(RegAppCode, applicationName) }.Concat(values).ToArray()) : null;
         }
 
-        // LIST shows each section: xdata APP: "text" 1.5 ...
-        partial void AddListData(ref string text)
+        // What LIST shows of each section: xdata APP: "text" 1.5 ...
+        internal string ListData()
         {
-            foreach (var app in _xdata)
-                text += (text == "" ? "" : " ") + "xdata " + app.Key + ":" + string.Concat(app.Value.Select(v =>
-                    " " + (v.Value is string ? "\"" + v.Value + "\"" : Convert.ToString(v.Value, CultureInfo.InvariantCulture))));
+            return string.Join(" ", _xdata.Select(app => "xdata " + app.Key + ":" + string.Concat(app.Value.Select(v =>
+                " " + (v.Value is string ? "\"" + v.Value + "\"" : Convert.ToString(v.Value, CultureInfo.InvariantCulture))))));
         }
     }
 

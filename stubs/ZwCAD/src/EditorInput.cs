@@ -73,7 +73,7 @@ namespace ZwSoft.ZwCAD.EditorInput
 
     public partial class PromptResult
     {
-        public PromptStatus Status { get; internal set; }
+        public PromptStatus Status { get; }
         public string StringResult { get; internal set; }
         internal PromptResult(PromptStatus status) { Status = status; }
     }
@@ -202,9 +202,6 @@ namespace ZwSoft.ZwCAD.EditorInput
                 Point3d p;
                 if (!TryPoint(line, out p))
                 {
-                    var kw = options.Keywords.Match(line);
-                    if (kw != null)
-                        return new PromptEntityResult(PromptStatus.Keyword) { StringResult = kw };
                     Session.Print("\nInvalid point.");
                     continue;
                 }

@@ -36,7 +36,6 @@ namespace ZwSoft.ZwCAD.Geometry
         public Vector3d TransformBy(Matrix3d m) { return m.Apply(X, Y, Z, 0); }
         internal Point3d AsPoint() { return new Point3d(X, Y, Z); }
         public static Vector3d operator *(Vector3d v, double s) { return new Vector3d(v.X * s, v.Y * s, v.Z * s); }
-        public static Vector3d operator +(Vector3d a, Vector3d b) { return new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
         public override string ToString() { return "(" + Num.F(X) + "," + Num.F(Y) + "," + Num.F(Z) + ")"; }
     }
 
