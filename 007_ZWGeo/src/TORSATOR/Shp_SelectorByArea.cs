@@ -51,7 +51,7 @@ namespace TORSATOR
         }
 
         // The vertices, the first repeated at the end when the polyline is closed.
-        static Coordinate[] Vertices(Polyline pl)
+        internal static Coordinate[] Vertices(Polyline pl)
         {
             var v = Enumerable.Range(0, pl.NumberOfVertices).Select(i => pl.GetPoint2dAt(i)).Select(p => new Coordinate(p.X, p.Y)).ToList();
             if (pl.Closed)

@@ -48,16 +48,21 @@ namespace TORSATOR
     {
         public abstract void Evaluate(ObjectIdCollection shape, Transaction tr);
 
-        // Adds the layer when the drawing lacks it; the new record, or null when it was there.
+        // Adds a record of the name to the symbol table (layers, registered applications) when it lacks one; the new
+        // record, or null when it was there.
+        internal static T AddRecord<T>(ObjectId table, string name, Transaction tr) where T : SymbolTableRecord, new()
+        {
+            if (((SymbolTable)tr.GetObject(table, OpenMode.ForRead)).Has(name))
+                return null;
+            var record = new T { Name = name };
+            ((SymbolTable)tr.GetObject(table, OpenMode.ForWrite)).Add(record);
+            tr.AddNewlyCreatedDBObject(record, true);
+            return record;
+        }
+
         protected static LayerTableRecord AddLayer(string name, Transaction tr)
         {
-            var db = Application.DocumentManager.MdiActiveDocument.Database;
-            if (((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead)).Has(name))
-                return null;
-            var layer = new LayerTableRecord { Name = name };
-            ((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite)).Add(layer);
-            tr.AddNewlyCreatedDBObject(layer, true);
-            return layer;
+            return AddRecord<LayerTableRecord>(Application.DocumentManager.MdiActiveDocument.Database.LayerTableId, name, tr);
         }
 
         protected static void SetLayer(ObjectIdCollection shape, string layer, Transaction tr)
@@ -145,17 +150,10 @@ namespace TORSATOR
             if (first is DBPoint)
                 return ((DBPoint)first).Position;
             var f = new GeometryFactory();
-            var rings = shape.Cast<ObjectId>().Select(id => Coordinates((Polyline)tr.GetObject(id, OpenMode.ForRead))).ToList();
+            var rings = shape.Cast<ObjectId>().Select(id => Shp_SelectorByArea.Vertices((Polyline)tr.GetObject(id, OpenMode.ForRead))).ToList();
             var g = ((Polyline)first).Closed ? (Geometry)f.CreatePolygon(f.CreateLinearRing(rings[0]), rings.Skip(1).Select(f.CreateLinearRing).ToArray()) : f.CreateLineString(rings[0]);
             var c = g.InteriorPoint.Coordinate;
             return new Point3d(c.X, c.Y, 0);
-        }
-
-        // The vertices; a closed polyline's first again at the end.
-        static Coordinate[] Coordinates(Polyline p)
-        {
-            int n = p.NumberOfVertices;
-            return Enumerable.Range(0, p.Closed ? n + 1 : n).Select(i => new Coordinate(p.GetPoint2dAt(i % n).X, p.GetPoint2dAt(i % n).Y)).ToArray();
         }
     }
 

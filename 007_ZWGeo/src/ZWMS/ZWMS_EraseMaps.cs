@@ -3,6 +3,7 @@ using System.IO;
 
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
+using ZwSoft.ZwCAD.Colors;
 using ZwSoft.ZwCAD.EditorInput;
 using System.Windows.Forms;
 using Library;

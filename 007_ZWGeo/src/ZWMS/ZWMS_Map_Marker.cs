@@ -15,13 +15,7 @@ namespace ZWMS
         // Marks an image of the drawing, open for write; registers AppName when the drawing lacks it.
         public static void Mark(RasterImage img, Transaction tr)
         {
-            var db = img.Database;
-            if (!((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForRead)).Has(AppName))
-            {
-                var app = new RegAppTableRecord { Name = AppName };
-                ((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite)).Add(app);
-                tr.AddNewlyCreatedDBObject(app, true);
-            }
+            TORSATOR.TorsaTorDecorator.AddRecord<RegAppTableRecord>(img.Database.RegAppTableId, AppName, tr);
             img.XData = new ResultBuffer(new TypedValue(1001, AppName), new TypedValue(1000, "WMS"));
         }
     }

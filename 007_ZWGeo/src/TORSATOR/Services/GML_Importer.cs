@@ -131,7 +131,10 @@ namespace TORSATOR.Services
                     {
                         var entity = part.Point ? new DBPoint(new Point3d(part.Coords[0][0], part.Coords[0][1], part.Coords[0].Length > 2 ? part.Coords[0][2] : 0)) : (Entity)Polyline(part);
                         if (_byTypeLayers)
-                            entity.Layer = Layer(f.Data.Table, db, tr);
+                        {
+                            TorsaTorDecorator.AddRecord<LayerTableRecord>(db.LayerTableId, f.Data.Table, tr);
+                            entity.Layer = f.Data.Table;
+                        }
                         ZWDrawer.Add(entity, tr);
                         f.Data.Write(entity, tr);
                         drawn++;
@@ -148,17 +151,6 @@ namespace TORSATOR.Services
             foreach (var c in coords)
                 pl.AddVertexAt(pl.NumberOfVertices, new Point2d(c[0], c[1]), 0, 0, 0);
             return pl;
-        }
-
-        static string Layer(string name, Database db, Transaction tr)
-        {
-            if (!((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead)).Has(name))
-            {
-                var layer = new LayerTableRecord { Name = name };
-                ((LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite)).Add(layer);
-                tr.AddNewlyCreatedDBObject(layer, true);
-            }
-            return name;
         }
     }
 }

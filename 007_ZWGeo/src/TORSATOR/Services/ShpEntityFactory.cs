@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using ZwSoft.ZwCAD.DatabaseServices;
 
 namespace TORSATOR.Services
@@ -32,13 +31,7 @@ namespace TORSATOR.Services
         // Attaches the data to an entity of the drawing, open for write; registers AppName when the drawing lacks it.
         public void Write(Entity entity, Transaction tr)
         {
-            var db = entity.Database;
-            if (!((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForRead)).Has(AppName))
-            {
-                var app = new RegAppTableRecord { Name = AppName };
-                ((RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite)).Add(app);
-                tr.AddNewlyCreatedDBObject(app, true);
-            }
+            TorsaTorDecorator.AddRecord<RegAppTableRecord>(entity.Database.RegAppTableId, AppName, tr);
             var data = new ResultBuffer(new TypedValue(App, AppName), new TypedValue(Text, Table));
             foreach (var v in Values)
             {
@@ -47,18 +40,6 @@ namespace TORSATOR.Services
             }
             entity.XData = data;
         }
-
-        // The data the object carries; null when it carries none.
-        internal static ShpEntity Read(DBObject obj)
-        {
-            var data = obj.GetXDataForApplication(AppName)?.AsArray();
-            if (data == null || data.Length < 2)
-                return null;
-            var values = new Dictionary<string, object>();
-            for (int i = 2; i + 1 < data.Length; i += 2)
-                values[(string)data[i].Value] = data[i + 1].Value;
-            return new ShpEntity((string)data[1].Value, values);
-        }
     }
 
     public static class ShpEntityFactory
@@ -66,7 +47,13 @@ namespace TORSATOR.Services
         // The entity's GIS data; null for an entity that carries none.
         public static ShpEntity Create(ObjectId id, Transaction tr)
         {
-            return ShpEntity.Read(tr.GetObject(id, OpenMode.ForRead));
+            var data = tr.GetObject(id, OpenMode.ForRead).GetXDataForApplication(ShpEntity.AppName)?.AsArray();
+            if (data == null || data.Length < 2)
+                return null;
+            var values = new Dictionary<string, object>();
+            for (int i = 2; i + 1 < data.Length; i += 2)
+                values[(string)data[i].Value] = data[i + 1].Value;
+            return new ShpEntity((string)data[1].Value, values);
         }
     }
 }
