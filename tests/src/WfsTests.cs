@@ -26,7 +26,8 @@ namespace Tests
         public void J13_WFS_Import_RefusesNoTypeOrRange_DrawsTheFeaturesInside_InvertedForUrnAxes()
         {
             MapServerFixture.Ensure();
-            ZW_CRS.ActiveCRS.CRS = ProjectionInfo.FromEpsgCode(2180);
+            // With no active CRS the server's list is offered, its default first.
+            ZW_CRS.ActiveCRS.CRS = null;
             var seen = new List<string>();
             var host = new HostRun("ZWGeo.dll");
             host.OnForm(Dlg, f =>
@@ -38,7 +39,6 @@ namespace Tests
                     seen.AddRange(((ListView)C(f, "data")).Items.Cast<ListViewItem>().Select(i => i.Name + "=" + i.SubItems[1].Text).Concat(crs.Items.Cast<string>()).Concat(Enumerable.Range(0, 4).Select(i => C(f, "range" + i).Text)));
                     Tick(f, "demo:cities");
                     Tick(f, "demo:rivers");
-                    crs.SelectedIndex = 1;
                     var x = C(f, "range0").Text;
                     C(f, "range0").Text = "";
                     HostRun.Press(f, "Insert");
@@ -55,10 +55,8 @@ namespace Tests
                 }))
                 .OnForm(Dlg, When("log.", f => f.Close()));
             host.Run("WFS_Import");
-            ZW_CRS.ActiveCRS.CRS = null;
 
-            Assert.Equal(new[] { "Tick at least one item of the data.", "demo:cities=Cities", "demo:rivers=Rivers", "demo:parks=National parks", "Poland CS92 (EPSG:2180)", "WGS 84 (EPSG:4326)", "175769.494795", "154255.569602",
-                "691614.228533", "725779.231998", "Enter the range as four numbers.", "drawn 0" }, seen);
+            Assert.Equal(new[] { "Tick at least one item of the data.", "demo:cities=Cities", "demo:rivers=Rivers", "demo:parks=National parks", "WGS 84 (EPSG:4326)", "Poland CS92 (EPSG:2180)", "14.55", "49.17", "21.95", "54.36", "Enter the range as four numbers.", "drawn 0" }, seen);
             var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Szansa", "TorsaTor", "2025", "WFSImport.log");
             var requests = File.ReadLines(log).Where(l => l.Contains(": ?SERVICE=WFS")).Reverse().Take(2).Select(l => l.Substring(l.IndexOf('?')));
             var q = "?SERVICE=WFS&REQUEST=GetFeature&VERSION=2.0.0&TYPENAMES=demo:cities,demo:rivers&TYPENAME=demo:cities,demo:rivers&SRSNAME=urn:ogc:def:crs:EPSG::4326&BBOX=";

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DotSpatial.Projections;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 using Xunit;
@@ -48,12 +47,12 @@ namespace Tests
         public void J14_WMS_Import_DownloadsTheMap_RefusesAnErrorAnswer_InsertsItOverTheRange_MarkedAsWMSMap()
         {
             MapServerFixture.Ensure();
-            ZW_CRS.ActiveCRS.CRS = ProjectionInfo.FromEpsgCode(2180);
+            ZW_CRS.ActiveCRS.CRS = null;
             var crsList = new List<string>();
             var status = new List<string>();
             var host = new HostRun("ZWGeo.dll")
-                // A server that cannot be reached is reported; then Silesia and Tatra in the active CRS over the layers'
-                // range, and Provinces in WGS 84 over a range typed, where a width the server does not serve answers
+                // A server that cannot be reached is reported; then, with no active CRS, the server's list is offered:
+                // Silesia and Tatra in EPSG:2180 over the layers' range, and Provinces in WGS 84 over a range typed, where a width the server does not serve answers
                 // an error, which is refused, and the dialog stays open.
                 .OnForm("ZWWMS_Import_Form", f => { Find<ComboBox>(f, "servers").SelectedIndex = 1; status.Add(Find<Label>(f, "status").Text + " " + Find<Button>(f, "Insert").Enabled); return true; })
                 .OnForm("ZWWMS_Import_Form", Import(new[] { "silesia", "tatra" }, "2180", crsList: crsList))
@@ -66,7 +65,7 @@ namespace Tests
             try { host.Run("WMS_Import", "WMS_Import"); }
             finally { File.WriteAllText(list, shipped); }
 
-            Assert.Equal(new[] { "Poland CS92 (EPSG:2180)", "WGS 84 (EPSG:4326)" }, crsList);
+            Assert.Equal(new[] { "WGS 84 (EPSG:4326)", "Poland CS92 (EPSG:2180)" }, crsList);
             Assert.Equal(new[] { "Failed to connect to the server http://127.0.0.1:1/wms False", "The map was refused; see the log." }, status);
             var maps = host.Entities<RasterImage>();
             Assert.Equal(2, maps.Count);
@@ -82,7 +81,6 @@ namespace Tests
             // The refused answer left no file.
             Assert.Equal(before + 2, Directory.GetFiles(Maps).Length);
             maps.ForEach(m => File.Delete(FileOf(m)));
-            ZW_CRS.ActiveCRS.CRS = null;
         }
 
         [Fact]

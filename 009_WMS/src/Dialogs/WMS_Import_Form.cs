@@ -87,10 +87,9 @@ namespace WMS
             return names.Count == 0 ? reader.Range(caps, CRC) : reader.Range(caps, names, CRC);
         }
 
-        protected override List<ProjectionInfo> Projections => caps.CRS.Projections;
-
-        // The active CRS where the server offers it.
-        protected override ProjectionInfo DefaultProjection => Projections.Contains(_activeProjection) ? _activeProjection : caps.CRS.DefaultProjection;
+        // As in the WFS dialog: an active CRS is the one offered; without one, the server's.
+        protected override List<ProjectionInfo> Projections => _activeProjection != null ? new List<ProjectionInfo> { _activeProjection } : caps.CRS.Projections;
+        protected override ProjectionInfo DefaultProjection => _activeProjection ?? caps.CRS.DefaultProjection;
 
         protected override void DisableDrawButtons() { Insert_btn.Enabled = false; }
         protected override void EnableDrawButtons() { Insert_btn.Enabled = true; }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -27,10 +26,6 @@ namespace TORSATOR.WFS
             status.Width -= insert.Right + 6 - status.Left;
             status.Left = insert.Right + 6;
         }
-
-        // The CRSs the server offers, the active one first where offered.
-        protected override List<ProjectionInfo> Projections => new WFS_Import_Model { Response = model.Response }.Projections;
-        protected override ProjectionInfo DefaultProjection => Projections.Contains(_activeProjection) ? _activeProjection : model.Response.DefaultCRS;
 
         // Without a type ticked or a range nothing is sent.
         protected override void Insert_btn_Click(object sender, EventArgs e)
