@@ -52,8 +52,8 @@ namespace Tests
             var status = new List<string>();
             var host = new HostRun("ZWGeo.dll")
                 // A server that cannot be reached is reported; then, with no active CRS, the server's list is offered:
-                // Silesia and Tatra in EPSG:2180 over the layers' range, and Provinces in WGS 84 over a range typed, where a width the server does not serve answers
-                // an error, which is refused, and the dialog stays open.
+                // Silesia and Tatra in EPSG:2180 over the layers' range, and Provinces in WGS 84 over a range typed,
+                // where a width the server does not serve answers an error, which is refused, and the dialog stays open.
                 .OnForm("ZWWMS_Import_Form", f => { Find<ComboBox>(f, "servers").SelectedIndex = 1; status.Add(Find<Label>(f, "status").Text + " " + Find<Button>(f, "Insert").Enabled); return true; })
                 .OnForm("ZWWMS_Import_Form", Import(new[] { "silesia", "tatra" }, "2180", crsList: crsList))
                 .OnForm("ZWWMS_Import_Form", Import(new[] { "provinces" }, "4326", new[] { 18, 49.5, 20, 50.5 }, "jpeg", "5000"))
