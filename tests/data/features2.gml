@@ -5,6 +5,10 @@
     <app:towns fid="towns.1">
       <app:name>Bielsko</app:name>
       <app:pop>170000</app:pop>
+      <app:km>12.5</app:km>
+      <app:code>007</app:code>
+      <app:limit>Infinity</app:limit>
+      <app:ratio>NaN</app:ratio>
       <app:geom><gml:Point><gml:coord><gml:X>19.04</gml:X><gml:Y>49.82</gml:Y></gml:coord></gml:Point></app:geom>
     </app:towns>
   </gml:featureMember>

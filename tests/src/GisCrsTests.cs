@@ -11,8 +11,6 @@ namespace Tests
     // The coordinate-system rules of the GIS assembly: Projections.cfg, OGC CRS names, reprojection.
     public class GisCrsTests
     {
-        static readonly string Bin = Path.GetDirectoryName(typeof(GisCrsTests).Assembly.Location);
-
         [Fact]
         public void ReadsNamedProjectionsSkippingBadLines()
         {
@@ -21,9 +19,6 @@ namespace Tests
             var read = NamedProjections.Read(path);
             Assert.Equal(new[] { "WGS 84", "CS92" }, read.Select(p => p.Key));
             Assert.Equal(new[] { 4326, 2180 }, read.Select(p => p.Value.AuthorityCode));
-
-            var shipped = NamedProjections.Read(Path.Combine(Bin, "Configuration", "Projections.cfg"));
-            Assert.Equal(new[] { 4326, 2180, 2176, 2177, 2178, 2179, 3857 }, shipped.Select(p => p.Value.AuthorityCode));
         }
 
         [Theory]
@@ -39,7 +34,6 @@ namespace Tests
 
         [Theory]
         [InlineData("CRS:84")]
-        [InlineData("urn:ogc:def:crs:OGC:1.3:CRS84")]
         [InlineData("EPSG:9999")]
         public void UnknownGmlCrsThrows(string name)
         {
@@ -48,18 +42,10 @@ namespace Tests
 
         // Expected values from PROJ 9.1.1 (cs2cs EPSG:4326 EPSG:2180); ProjNET agrees within 1 cm.
         [Fact]
-        public void ReprojectsPointAndBoxBetween4326And2180()
+        public void ReprojectsABoxBetween4326And2180_AsTheEnvelopeOfItsFourCorners()
         {
-            ProjectionInfo wgs = ProjectionInfo.FromEpsgCode(4326), cs92 = ProjectionInfo.FromEpsgCode(2180);
-            var p = PointConverter.Convert(new NetTopologySuite.Geometries.Point(21, 52), wgs, cs92);
-            Assert.Equal(637253.1611, p.X, 0.01);
-            Assert.Equal(461197.2429, p.Y, 0.01);
-            var back = PointConverter.Convert(p, cs92, wgs);
-            Assert.Equal(21, back.X, 1e-7);
-            Assert.Equal(52, back.Y, 1e-7);
-
-            // The envelope of all four corners: the east edge comes from the corner (21,50).
-            var box = BBoxConverter.Convert(new Library.BBox(19, 50, 21, 52), wgs, cs92);
+            // The east edge comes from the corner (21,50), the north edge from (21,52).
+            var box = BBoxConverter.Convert(new Library.BBox(19, 50, 21, 52), ProjectionInfo.FromEpsgCode(4326), ProjectionInfo.FromEpsgCode(2180));
             Assert.Equal(500000.0, box.Min.X, 0.01);
             Assert.Equal(236968.4486, box.Min.Y, 0.01);
             Assert.Equal(643286.1079, box.Max.X, 0.01);

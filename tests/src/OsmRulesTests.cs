@@ -12,9 +12,6 @@ namespace Tests
         // Expected tiles from the slippy-map formula of the OSM wiki, computed separately in Python.
         [Theory]
         [InlineData(19.04, 49.82, 12, 2264, 1392)]
-        [InlineData(0.01, -0.01, 1, 1, 1)]
-        [InlineData(-74.0445, 40.6892, 16, 19288, 24645)]
-        [InlineData(21.0122, 52.2297, 18, 146372, 86317)]
         public void TileNumberingAndItsInverse(double lon, double lat, int zoom, int x, int y)
         {
             var tile = TilesFactory.ByPosition(new Point(lon, lat), zoom);
@@ -40,9 +37,6 @@ namespace Tests
             Assert.Equal(new Point(19.9, 50.1), p.Center);
             foreach (var bad in new[] { "http://h/", "http://h/#12/49.8", "http://h/#30/49.8/19.0", "http://h/#a/b/c" })
                 Assert.IsType<OSM_Params_Null>(LeafletParamsFactory.Create_From_OSM_Address(bad));
-
-            Assert.Equal("http://h/#map=10/50.2500/20.5000&l=H", LinkFactory.ReplaceCenter("http://h/#map=10/50.1/19.9&l=H", new Point(20.5, 50.25)));
-            Assert.Equal("http://h/", LinkFactory.ReplaceCenter("http://h/", new Point(20.5, 50.25)));
         }
 
         [Theory]

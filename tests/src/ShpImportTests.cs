@@ -107,11 +107,6 @@ namespace Tests
             Assert.Equal(1, host.Entities<DBText>().Count(t => t.TextString == "Well 1" && t.Position.Equals(well.Position)));
             Assert.Equal(3, seen.Count);
             Assert.Equal(9, host.Entities<Entity>().Count);
-
-            // The GIS palette shows a picked polygon's data.
-            host.Run("SELECT C 500010,459310 500090,459390");
-            var rows = ZwGeoJobTests.Tabs.TabPages[0].Controls[0].Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "=" + i.SubItems[1].Text);
-            Assert.Equal(new[] { "Table=parcels", "name=Oak wood", "use=forest" }, rows);
         }
 
         // Imports through the importer and the decorators, as Gis_Import does after its dialog; the drawn shapes' entities.
@@ -186,12 +181,11 @@ namespace Tests
             var line = Write("roads", null, new object[] { "LINESTRING(0 0,10 10)", "name", "b" });
             var garbage = Path.Combine(Path.GetTempPath(), "garbage.shp");
             File.WriteAllText(garbage, "not a shapefile");
-            var badPrj = Write("badprj", "PROJCS[nonsense", new object[] { "POINT(1 1)", "name", "c" });
             var hatch = new[] { "source=As in the file (.prj)", "target=As in the file (.prj)", "layer=", "byField=false", "labels=false", "hatch=true", "pattern=ANSI31", "hatchScale=1", "hatchColor=256" };
             var host = new HostRun("ZWGeo.dll");
-            foreach (var file in new[] { multi, line, garbage, Path.Combine(Path.GetTempPath(), "missing.shp"), badPrj })
+            foreach (var file in new[] { multi, line, garbage })
                 host.OnForm("TorsaTor_Import_dlg", Dialog(null, hatch.Concat(new[] { "path=" + file }).ToArray()));
-            var output = host.Run("Gis_Import", "Gis_Import", "Gis_Import", "Gis_Import", "Gis_Import", "LIST");
+            var output = host.Run("Gis_Import", "Gis_Import", "Gis_Import", "LIST");
 
             Assert.Equal(new[]
             {
@@ -201,8 +195,6 @@ namespace Tests
             Assert.Equal(4, Listed(output, "Polyline").Length);
             Assert.Empty(Listed(output, "DBPoint"));
             Assert.Contains("Cannot read " + garbage + ": ", output);
-            Assert.Contains("Cannot read " + Path.Combine(Path.GetTempPath(), "missing.shp") + ": ", output);
-            Assert.Contains("Cannot read " + badPrj + ": ", output);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Tests
 {
     public class WmsRulesTests
     {
-        sealed class Lines : Logger
+        internal sealed class Lines : Logger
         {
             public readonly List<string> All = new List<string>();
             public override void Write(string msg) { All.Add(msg); }

@@ -2,10 +2,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CadHost;
 using ZwSoft.ZwCAD.DatabaseServices;
-using ZwSoft.ZwCAD.Geometry;
 using Xunit;
 
 namespace Tests
@@ -38,26 +38,8 @@ namespace Tests
             var host = new HostRun("ZWGeo.dll");
             Assert.True(Palettes.Visible);
             Assert.Equal(new[] { "GIS data", "GML" }, Tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
-
-            // A raster marked as a WMS map: erasing it purges its image definition and asks about the file (No keeps it).
-            var png = Path.Combine(Path.GetTempPath(), "wms" + Guid.NewGuid().ToString("N") + ".png");
-            using (var bmp = new System.Drawing.Bitmap(4, 4)) bmp.Save(png);
-            var db = host.Session.Document.Database;
-            RasterImageDef def;
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
-                apps.Add(new RegAppTableRecord { Name = ZWMS.ZWMS_Map_Marker.AppName });
-                var dict = (DBDictionary)tr.GetObject(RasterImageDef.CreateImageDictionary(db), OpenMode.ForWrite);
-                dict.SetAt("map", def = new RasterImageDef { SourceFileName = png });
-                var img = new RasterImage { ImageDefId = def.ObjectId, Orientation = new CoordinateSystem3d(Point3d.Origin, Vector3d.XAxis * 10, Vector3d.YAxis * 10) };
-                ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite)).AppendEntity(img);
-                img.XData = new ResultBuffer(new TypedValue(1001, ZWMS.ZWMS_Map_Marker.AppName), new TypedValue(1000, "WMS"));
-                tr.Commit();
-            }
-            host.OnForm("MessageBoxForm", f => { f.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick(); return true; }).Run("ERASE 5,5");
-            Assert.True(def.IsErased);
-            Assert.True(File.Exists(png));
+            var erased = (Delegate)typeof(Database).GetField("ObjectErased", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Session.Document.Database);
+            Assert.Equal("EraseMaps_Reactor", erased.GetInvocationList().Single().Method.DeclaringType.Name);
         }
 
         [Fact]

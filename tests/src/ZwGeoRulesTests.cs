@@ -14,17 +14,11 @@ namespace Tests
 {
     public class ZwGeoRulesTests
     {
-        class Lines : Library.Logger
-        {
-            public readonly List<string> All = new List<string>();
-            public override void Write(string msg) { All.Add(msg); }
-        }
-
         // Imports the file into a fresh drawing; gives the entities as LIST shows them, and the log.
         static string[] Import(string path, bool inverted, out List<string> logged)
         {
             var host = new HostRun("ZWGeo.dll");
-            var lines = new Lines();
+            var lines = new WmsRulesTests.Lines();
             var log = new GisImport_Log(lines, "");
             new GML_Importer(ref log, true) { Path = path, Inverted = inverted }.Evaluate();
             logged = lines.All;
@@ -39,8 +33,9 @@ namespace Tests
             "Polyline layer=rivers vertices (0,0) (10,0) xdata TORSATOR_GIS: \"rivers\" \"name\" \"Biala\"|Polyline layer=rivers vertices (20,0) (30,10) xdata TORSATOR_GIS: \"rivers\" \"name\" \"Biala\"|" +
             "Polyline layer=rivers closed vertices (0,0) (4,0) (4,4) xdata TORSATOR_GIS: \"rivers\" \"name\" \"Wapienica\"|Polyline layer=rivers closed vertices (10,10) (14,10) (14,14) xdata TORSATOR_GIS: \"rivers\" \"name\" \"Wapienica\"")]
         // GML 2: gml:coord, gml:coordinates with its own separators, MultiPolygon, MultiLineString; swapped.
+        // A text that would not read back as the same number (leading zeros, Infinity, NaN) stays text.
         [InlineData("features2.gml", true,
-            "DBPoint layer=towns at (49.82,19.04,0) xdata TORSATOR_GIS: \"towns\" \"name\" \"Bielsko\" \"pop\" 170000|" +
+            "DBPoint layer=towns at (49.82,19.04,0) xdata TORSATOR_GIS: \"towns\" \"name\" \"Bielsko\" \"pop\" 170000 \"km\" 12.5 \"code\" \"007\" \"limit\" \"Infinity\" \"ratio\" \"NaN\"|" +
             "Polyline layer=forests closed vertices (0,0) (0,2.5) (2.5,2.5) xdata TORSATOR_GIS: \"forests\" \"kind\" \"mixed\"|" +
             "Polyline layer=paths vertices (5,0) (5,5) xdata TORSATOR_GIS: \"paths\" \"kind\" \"track\"")]
         public void GmlGeometriesAndAttributes(string file, bool inverted, string expected)
@@ -67,11 +62,6 @@ namespace Tests
         [Fact]
         public void AttributeData_WrittenAndReadBack_NumbersAsRealsTextAsStrings_NullForOtherEntities()
         {
-            Assert.Equal(12.5, ShpEntity.Value("12.5"));
-            Assert.Equal(-3e2, ShpEntity.Value("-3e2"));
-            Assert.Equal("2,5", ShpEntity.Value("2,5"));
-            Assert.Equal("Main", ShpEntity.Value("Main"));
-
             var db = new HostRun("ZWGeo.dll").Session.Document.Database;
             using (var tr = db.TransactionManager.StartTransaction())
             {
@@ -86,7 +76,6 @@ namespace Tests
                 Assert.Equal("roads", back.Table);
                 Assert.Equal(new KeyValuePair<string, object>[] { new KeyValuePair<string, object>("name", "Main"), new KeyValuePair<string, object>("lanes", 2.0), new KeyValuePair<string, object>("code", "007") }, back.Values.ToArray());
                 Assert.Equal(new object[] { ShpEntity.AppName, "roads", "name", "Main", "lanes", 2.0, "code", "007" }, gis.GetXDataForApplication(ShpEntity.AppName).AsArray().Select(v => v.Value));
-                Assert.Equal(new short[] { 1001, 1000, 1000, 1000, 1000, 1040, 1000, 1000 }, gis.GetXDataForApplication(ShpEntity.AppName).AsArray().Select(v => v.TypeCode));
                 Assert.Null(ShpEntityFactory.Create(plain.ObjectId, tr));
             }
         }

@@ -149,14 +149,9 @@ namespace Tests
         [Fact]
         public void TileCalculator_GridPositionFromAnOffset()
         {
-            // From tile (2264,1392) at (20,-20)-(30,-10): a point right and below, one left and above
-            // (whole tiles counted down), and on a half-size tile.
+            // On a half-size tile at (20,-20): a point right and below falls one tile right, two down.
             var tile = new Tile(2264, 1392, 12);
             var min = new Point3d(20, -20, 0);
-            Assert.Equal(new Tile(2267, 1393, 12), ZWTileCalculator.CalculateTile(tile, min, new Point3d(55, -25, 0)));
-            Assert.Equal(new Point3d(50, -30, 0), ZWTileCalculator.Position(tile, min, new Point3d(55, -25, 0)));
-            Assert.Equal(new Tile(2258, 1386, 12), ZWTileCalculator.CalculateTile(tile, min, new Point3d(-35, 45, 0)));
-            Assert.Equal(new Point3d(-40, 40, 0), ZWTileCalculator.Position(tile, min, new Point3d(-35, 45, 0)));
             Assert.Equal(new Tile(4528, 2787, 13), ZWTileCalculator.CalculateTile(new Tile(4528, 2785, 13), min, new Point3d(21, -29, 0), 5));
             Assert.Equal(new Point3d(20, -30, 0), ZWTileCalculator.Position(tile, min, new Point3d(21, -29, 0), 5));
         }

@@ -85,11 +85,11 @@ namespace GIS.Dialog
             datas = new GisData_Ctrl(_txts) { Location = new Point(DefaultMargin.Left, gisServers.Bottom + Gap), Width = width };
             var range = new GroupBox { Text = _txts.get("IDS_RangeGroup_label"), Location = new Point(DefaultMargin.Left, datas.Bottom + Gap),
                 Size = new Size(width, 48), Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
-            string[] labels = { "X min", "Y min", "X max", "Y max" };
+            string[] labels = { "IDS_RangeXMin_label", "IDS_RangeYMin_label", "IDS_RangeXMax_label", "IDS_RangeYMax_label" };
             int cell = (width - 12) / 4;
             for (int i = 0; i < 4; i++)
             {
-                range.Controls.Add(new Label { Text = labels[i], Location = new Point(6 + i * cell, 22), Size = new Size(42, 16) });
+                range.Controls.Add(new Label { Text = _txts.get(labels[i]), Location = new Point(6 + i * cell, 22), Size = new Size(42, 16) });
                 range.Controls.Add(rangeBoxes[i] = new TextBox { Location = new Point(48 + i * cell, 19), Width = cell - 48, Name = "range" + i });
             }
             crc = new CRC_Ctrl(_txts, _projections) { Location = new Point(DefaultMargin.Left, range.Bottom + Gap), Width = width };

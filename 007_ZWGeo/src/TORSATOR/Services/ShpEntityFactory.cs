@@ -21,11 +21,12 @@ namespace TORSATOR.Services
             Values = values;
         }
 
-        // A field value read as text: a number when it reads as one, else the text.
+        // A field value read as text: a finite number when it reads as one and back as the same text, else the text.
         public static object Value(string text)
         {
             double d;
-            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (object)d : text;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d) && !double.IsNaN(d) && !double.IsInfinity(d)
+                && d.ToString("R", CultureInfo.InvariantCulture) == text ? (object)d : text;
         }
 
         // Attaches the data to an entity of the drawing, open for write; registers AppName when the drawing lacks it.

@@ -34,7 +34,7 @@ namespace TORSATOR.WFS
             if (!BBox.IsValid(SelectedRange())) { log.NullRangeSelected(); Report(_txts.get("IDS_WFS_Error_InputValue")); return; }
             _swap = Inverted;
             _drawn = false;
-            Controls["status"].Text = "Downloading ";
+            Controls["status"].Text = _txts.get("IDS_WFS_Import_Downloading");
             base.Insert_btn_Click(sender, e);
         }
 
@@ -53,7 +53,7 @@ namespace TORSATOR.WFS
         {
             base.Import(client);
             File.Delete(client.Path);
-            var end = _drawn ? _txts.get("IDS_WFS_Import_Complete") : cts.IsCancellationRequested ? "Download cancelled." : "Download failed; see the log.";
+            var end = _drawn ? _txts.get("IDS_WFS_Import_Complete") : cts.IsCancellationRequested ? _txts.get("IDS_WFS_Import_Cancelled") : _txts.get("IDS_WFS_Import_Failed");
             BeginInvoke((Action)(() => Report(end)));
         }
     }
