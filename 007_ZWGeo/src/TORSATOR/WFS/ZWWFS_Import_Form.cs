@@ -53,7 +53,7 @@ namespace TORSATOR.WFS
         {
             base.Import(client);
             File.Delete(client.Path);
-            var end = _drawn ? _txts.get("IDS_WFS_Import_Complete") : cts.IsCancellationRequested ? _txts.get("IDS_WFS_Import_Cancelled") : _txts.get("IDS_WFS_Import_Failed");
+            var end = _txts.get(_drawn ? "IDS_WFS_Import_Complete" : cts.IsCancellationRequested ? "IDS_WFS_Import_Cancelled" : "IDS_WFS_Import_Failed");
             BeginInvoke((Action)(() => Report(end)));
         }
     }
