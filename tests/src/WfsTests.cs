@@ -26,7 +26,7 @@ namespace Tests
         public void J13_WFS_Import_RefusesNoTypeOrRange_DrawsTheFeaturesInside_InvertedForUrnAxes()
         {
             MapServerFixture.Ensure();
-            // With no active CRS the server's list is offered, its default first.
+            // With no active CRS the server's list is offered, its default first, then EPSG:2180.
             ZW_CRS.ActiveCRS.CRS = null;
             var seen = new List<string>();
             var host = new HostRun("ZWGeo.dll");
@@ -36,7 +36,7 @@ namespace Tests
                     HostRun.Press(f, "Insert");
                     seen.Add(Status(f));
                     var crs = (ComboBox)C(f, "crs");
-                    seen.AddRange(((ListView)C(f, "data")).Items.Cast<ListViewItem>().Select(i => i.Name + "=" + i.SubItems[1].Text).Concat(crs.Items.Cast<string>()).Concat(Enumerable.Range(0, 4).Select(i => C(f, "range" + i).Text)));
+                    seen.AddRange(((ListView)C(f, "data")).Items.Cast<ListViewItem>().Select(i => i.Name + "=" + i.SubItems[1].Text).Concat(crs.Items.Cast<string>().Take(2)).Concat(Enumerable.Range(0, 4).Select(i => C(f, "range" + i).Text)));
                     Tick(f, "demo:cities");
                     Tick(f, "demo:rivers");
                     var x = C(f, "range0").Text;

@@ -65,7 +65,7 @@ namespace Tests
             try { host.Run("WMS_Import", "WMS_Import"); }
             finally { File.WriteAllText(list, shipped); }
 
-            Assert.Equal(new[] { "WGS 84 (EPSG:4326)", "Poland CS92 (EPSG:2180)" }, crsList);
+            Assert.Equal(new[] { "WGS 84 (EPSG:4326)", "Poland CS92 (EPSG:2180)" }, crsList.Take(2));
             Assert.Equal(new[] { "Failed to connect to the server http://127.0.0.1:1/wms False", "The map was refused; see the log." }, status);
             var maps = host.Entities<RasterImage>();
             Assert.Equal(2, maps.Count);

@@ -1,7 +1,7 @@
 // Stand-in for the map servers: WFS 2.0 at /wfs. GetCapabilities lists the feature types of data/wfs_features.txt;
 // GetFeature answers a GML 3.2 wfs:FeatureCollection of the TYPENAMES asked, inside BBOX, in SRSNAME (reprojected
 // from the data's EPSG:4326 through the DotSpatial stand-in). Axis order: "EPSG:n" is x,y (east first); the urn and
-// http URI forms follow the EPSG registry, which puts the north axis first for both offered codes (4326 and 2180).
+// http URI forms follow the EPSG registry, which puts the north axis first for every offered code (4326, 2180 and 2176-2179).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -20,7 +20,7 @@ namespace MapServers
 		static readonly XNamespace wfs = "http://www.opengis.net/wfs/2.0", ows = "http://www.opengis.net/ows/1.1",
 			gml = "http://www.opengis.net/gml/3.2", xlink = "http://www.w3.org/1999/xlink", demo = "urn:stand-in:demo";
 		const int DataCode = 4326;
-		static readonly int[] codes = { 4326, 2180 };
+		static readonly int[] codes = { 4326, 2180, 2176, 2177, 2178, 2179 };
 		static string Urn(int code) => "urn:ogc:def:crs:EPSG::" + code;
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 

@@ -16,7 +16,8 @@ namespace MapServers
 	static class Wms
 	{
 		static readonly XNamespace ns = "http://www.opengis.net/wms", xlink = "http://www.w3.org/1999/xlink";
-		static readonly string[] crss = { "EPSG:4326", "EPSG:2180" }, formats = { "image/png", "image/jpeg" };
+		static readonly string[] crss = { "EPSG:4326", "EPSG:2180", "EPSG:2176", "EPSG:2177", "EPSG:2178", "EPSG:2179" },
+			formats = { "image/png", "image/jpeg" };
 		const int MaxSize = 4096;
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
@@ -76,7 +77,7 @@ namespace MapServers
 			if (b.Length != 4 || b.Any(double.IsNaN) || b[0] >= b[2] || b[1] >= b[3]) throw new WmsError(null, "BBOX must be minx,miny,maxx,maxy");
 			if (!int.TryParse(Required(q, "WIDTH"), out int w) || !int.TryParse(Required(q, "HEIGHT"), out int h) || w < 1 || h < 1 || w > MaxSize || h > MaxSize)
 				throw new WmsError(null, "WIDTH and HEIGHT must be 1.." + MaxSize);
-			// In 1.3.0 both EPSG:4326 (lat,lon) and EPSG:2180 (northing,easting) put the north axis first.
+			// In 1.3.0 every offered CRS puts the north axis first: EPSG:4326 (lat,lon), 2180 and 2176-2179 (northing,easting).
 			double s = b[0], west = b[1], n = b[2], east = b[3];
 			bool png = format == "image/png", clear = png && "TRUE".Equals(q["TRANSPARENT"], StringComparison.OrdinalIgnoreCase);
 			using (var bmp = new Bitmap(w, h))
