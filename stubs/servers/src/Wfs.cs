@@ -1,7 +1,8 @@
 // Stand-in for the map servers: WFS 2.0 at /wfs. GetCapabilities lists the feature types of data/wfs_features.txt;
 // GetFeature answers a GML 3.2 wfs:FeatureCollection of the TYPENAMES asked, inside BBOX, in SRSNAME (reprojected
 // from the data's EPSG:4326 through the DotSpatial stand-in). Axis order: "EPSG:n" is x,y (east first); the urn and
-// http URI forms follow the EPSG registry, which puts the north axis first for every offered code (4326, 2180 and 2176-2179).
+// http URI forms follow the EPSG registry, which puts the north axis first for every offered code (4326, 2180 and
+// 2176-2179).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
