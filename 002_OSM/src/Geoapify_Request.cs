@@ -26,9 +26,9 @@ namespace OSM
 		{
 			get
 			{
-				// Width is TILESIZE divided by Width/Height of the box: corners (18,52) and
-				// (20,53) give a ratio of 2, so width=128, while height stays 256.
-				return "width=" + ((int)(TILESIZE/XYRatio())).ToString();
+				// Width is TILESIZE times Width/Height of the box: corners (18,52) and
+				// (20,53) give a ratio of 2, so width=512, while height stays 256.
+				return "width=" + ((int)(TILESIZE*XYRatio())).ToString();
 			}
 		}
 		string MAP_height

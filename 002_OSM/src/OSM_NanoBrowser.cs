@@ -26,13 +26,14 @@ namespace OSM
 
 		public void AskForParams()
 		{
-			var frm=new NanoBrowser_Form(_cache,_txts,View);
-			// On cancel, View and the earlier selection stay as they were.
-			if(frm.ShowDialog()!=DialogResult.OK)
-				return;
-			// The next dialog then opens at the link the user last confirmed.
-			View=frm.SelectedLink;
-			_selParams=	frm.SelectedParams();
+			using(var frm=new NanoBrowser_Form(_cache,_txts,View)){
+				// On cancel, View and the earlier selection stay as they were.
+				if(frm.ShowDialog()!=DialogResult.OK)
+					return;
+				// The next dialog then opens at the link the user last confirmed.
+				View=frm.SelectedLink;
+				_selParams=	frm.SelectedParams();
+			}
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace OSM
 			{
 				// The first CenterParam wins; null if none was added.
 				var center=
-					_params.Find(x=>x is CenterParam)
+					_params?.Find(x=>x is CenterParam)
 					as CenterParam;
 				if(center==null)
 					return null;
@@ -55,7 +55,7 @@ namespace OSM
 			get
 			{
 				// Returns 0 when no ZoomParam was added.
-				var zoom=_params.Find(x=>x is ZoomParam) as ZoomParam;
+				var zoom=_params?.Find(x=>x is ZoomParam) as ZoomParam;
 				if(zoom==null)
 					return 0;
 				return zoom.Zoom;

@@ -147,6 +147,15 @@ namespace Tests
         }
 
         [Fact]
+        public void J5_GripDrag_OnATileOfGridColumnZero()
+        {
+            // (0,2) at (20,0)-(30,10) of the zoom 3 map: its top grip adds (0,1) above it.
+            var host = Map("http://127.0.0.1:18080/#3/0/-170");
+            Assert.Equal(new[] { "3_0_1" }, Added(host, "GRIP 25,10 0,5"));
+            OnGrid(host, new Tile(-2, 2, 3));
+        }
+
+        [Fact]
         public void TileCalculator_GridPositionFromAnOffset()
         {
             // On a half-size tile at (20,-20): a point right and below falls one tile right, two down.

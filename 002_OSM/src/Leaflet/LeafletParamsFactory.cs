@@ -51,9 +51,8 @@ namespace OSM.Leaflet
 		private static OSM_Param parseZoom(string zoom_txt)
 		{
 			short zoomval=0;
-			short.TryParse(zoom_txt,out zoomval);
-			// Zoom must be 0 to 25; outside that, the exception ends in OSM_Params_Null.
-			if(zoomval<0 || zoomval>25)
+			// Zoom must be a number from 0 to 25; otherwise the exception ends in OSM_Params_Null.
+			if(!short.TryParse(zoom_txt,out zoomval) || zoomval<0 || zoomval>25)
 				throw new ArgumentOutOfRangeException();
 			return new ZoomParam(zoomval);
 		}

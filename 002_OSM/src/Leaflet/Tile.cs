@@ -1,6 +1,6 @@
 /*
- * Identifies one map tile by column X, row Y and zoom, with value equality; a zero in any field
- * marks it invalid.
+ * Identifies one map tile by column X, row Y and zoom, with value equality; Tile(0,0,0) marks it
+ * invalid.
  */
 using NetTopologySuite.Geometries;
 
@@ -52,12 +52,8 @@ namespace OSM.Leaflet {
 		public bool IsValid()
 		{
 			// Matches the Tile(0,0,0) used by NullTileFile and by failed TilePathGenerator.Encode
-			// calls.
-			if(this.X==0)
-				return false;
-			if(this.Y==0)
-				return false;
-			if(this.Zoom==0)
+			// calls; column 0 and row 0 of a zoom level are real tiles.
+			if(this.X==0 && this.Y==0 && this.Zoom==0)
 				return false;
 			return true;
 		}

@@ -78,7 +78,7 @@ namespace OSM.view
 
 		/// <summary>
 		/// Runs on every close, not only after Insert; callers use the result only when the dialog
-		/// returned OK.
+		/// returned OK, so a failure here shows its message and turns the result into Cancel.
 		/// </summary>
 		void OnClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
@@ -91,6 +91,7 @@ namespace OSM.view
 				_selectedParams.Add(new OSM_HeightParam(Browser_view.Height));
 			}catch(Exception ex){
 				System.Windows.Forms.MessageBox.Show(ex.Message);
+				DialogResult=System.Windows.Forms.DialogResult.Cancel;
 			}
 		}
 		void Insert_btn_Click(object sender, EventArgs e)
