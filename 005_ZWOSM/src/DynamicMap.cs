@@ -72,14 +72,11 @@ namespace ZW_OSM
                     {
                         EraseLast(tr);
                         Insert(tr);
+                        tr.Commit();
                     }
                     catch (Exception ex)
                     {
                         ZWPrinter.Print(ex.Message);
-                    }
-                    finally
-                    {
-                        tr.Commit();
                     }
                     loc.Dispose();
                 }

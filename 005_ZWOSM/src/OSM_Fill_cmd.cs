@@ -90,9 +90,11 @@ namespace ZW_OSM
                 int j = 0;
                 while (position.Y < Bbox.MaxPoint.Y)
                 {
-                    Inserter.Draw(new Tile(anchor.X + i, anchor.Y - j, anchor.Zoom), step);
-                    var t = new Leaflet.ZW_Leaflet_Tile(tr.GetObject(((OSM_ZWMapInserter)Inserter).LastDrawn, OpenMode.ForWrite) as RasterImage);
-                    t.MoveTo(position);
+                    if (Inserter.Draw(new Tile(anchor.X + i, anchor.Y - j, anchor.Zoom), step) == ErrorStatus.OK)
+                    {
+                        var t = new Leaflet.ZW_Leaflet_Tile(tr.GetObject(((OSM_ZWMapInserter)Inserter).LastDrawn, OpenMode.ForWrite) as RasterImage);
+                        t.MoveTo(position);
+                    }
                     ++j;
                     position += ZwSoft.ZwCAD.Geometry.Vector3d.YAxis * step;
                 }

@@ -35,6 +35,7 @@ namespace ZW_OSM {
         public override ZwSoft.ZwCAD.Runtime.ErrorStatus Draw() {
 
             OnDrawingStarted(EventArgs.Empty);
+            var result = ZwSoft.ZwCAD.Runtime.ErrorStatus.OK;
             try {
 
                 var tileFile = _repo.Get(_tile);
@@ -52,9 +53,10 @@ namespace ZW_OSM {
             }
             catch (Exception ex) {
                 OnErrorOccured(new Exception_Args(ex));
+                result = ZwSoft.ZwCAD.Runtime.ErrorStatus.FileInvalid;
             }
             OnDrawingComplete(EventArgs.Empty);
-            return ZwSoft.ZwCAD.Runtime.ErrorStatus.OK;
+            return result;
         }
 
 

@@ -90,6 +90,16 @@ namespace Tests
         }
 
         [Fact]
+        public void OSM_Fill_LeavesOutATileThatCannotBeDownloaded()
+        {
+            // At zoom 3 the view reaches past the grid's right edge: columns 5..7, rows 2..6 are drawn.
+            var host = Map("http://127.0.0.1:18080/#3/0/170");
+            // Row 1 over columns 6..8: there is no column 8, and the tiles before it stay where they belong.
+            Assert.Equal(new[] { "3_6_1", "3_7_1" }, Added(host, "OSM_Fill", "25,5", "12,12", "35,18"));
+            OnGrid(host, new Tile(5, 2, 3));
+        }
+
+        [Fact]
         public void J3_OSM_ZoomTile_PutsTheFourTilesOfTheNextZoomOverThePickedOne()
         {
             var host = Map(Zoom12);
@@ -144,6 +154,15 @@ namespace Tests
             var host = Map(Zoom12);
             Assert.Equal(new[] { "12_2262_1395" }, Added(host, "GRIP 5,-40 0,-5"));
             OnGrid(host, Origin12);
+        }
+
+        [Fact]
+        public void GripDrag_AddsNothingPastTheGridsEdge()
+        {
+            var host = Map("http://127.0.0.1:18080/#3/0/170");
+            // Right of (7,3) at (20,-10)-(30,0) there is no tile.
+            Assert.DoesNotContain("Exception", host.Run("GRIP 29.9,-5 5,0"));
+            Assert.Equal(15, Names(host).Count);
         }
 
         [Fact]

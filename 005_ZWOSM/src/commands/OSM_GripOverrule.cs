@@ -100,7 +100,9 @@ namespace ZW_OSM.commands {
 
             using (var tr = ZwSoft.ZwCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction()) {
                 OSM_ZWMapInserter insert = new OSM_ZWMapInserter(OSM_Config.Config.AsString("LeafletAdress"), this.Projection, tr);
-                insert.Draw(next, tile.Size);
+                if (insert.Draw(next, tile.Size) != ErrorStatus.OK) {
+                    return false;
+                }
 
                 var added = new ZW_Leaflet_Tile(
                     (tr.GetObject(insert.Drawn[0], OpenMode.ForWrite) as Entity) as RasterImage
