@@ -121,5 +121,33 @@ namespace Tests
             Assert.True(File.Exists(tile));
             File.Delete(files[1]);
         }
+
+        [Fact]
+        public void J15_Erase_OfOneOfTwoImagesOfAWMSMap_KeepsTheirDefinitionAndFile_TheLastOneAsks()
+        {
+            MapServerFixture.Ensure();
+            var host = new HostRun("ZWGeo.dll").OnForm("ZWWMS_Import_Form", Import(new[] { "tatra" }, "4326", new[] { 0, 0, 10.0, 10 }));
+            host.Run("WMS_Import");
+            var map = host.Entities<RasterImage>().Single();
+            var file = FileOf(map);
+            // A copy of the map (as the host's COPY makes): the same definition, marked as a WMS map.
+            using (var tr = map.Database.TransactionManager.StartTransaction())
+            {
+                var copy = new RasterImage { ImageDefId = map.ImageDefId, Orientation = new CoordinateSystem3d(new Point3d(20, 0, 0), Vector3d.XAxis * 10, Vector3d.YAxis * 10) };
+                ZWLibrary.ZWDrawer.Add(copy, tr);
+                ZWMS.ZWMS_Map_Marker.Mark(copy, tr);
+                tr.Commit();
+            }
+
+            int asked = 0;
+            host.OnForm("MessageBoxForm", f => { asked++; f.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick(); return true; }).Run("ERASE 25,5");
+            Assert.Equal(0, asked);
+            Assert.False(map.ImageDefId.IsErased);
+            host.Run("ERASE 5,5");
+            Assert.Equal(1, asked);
+            Assert.True(map.ImageDefId.IsErased);
+            Assert.True(File.Exists(file));
+            File.Delete(file);
+        }
     }
 }

@@ -71,10 +71,12 @@ namespace TORSATOR
 
             if (ofd.ShowDialog() != System.Windows.Forms.DialogResult.OK)
             {
+                ofd.Dispose();
                 return ErrorStatus.Cancel;
             }
 
             Path = ofd.FileName;
+            ofd.Dispose();
 
             r = askForInverted();
 

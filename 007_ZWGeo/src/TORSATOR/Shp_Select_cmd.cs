@@ -52,6 +52,7 @@ namespace TORSATOR
 			
 			if (d.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
+				d.Dispose();
 				finalize();
 				return ErrorStatus.Cancel;
 			}
@@ -59,6 +60,7 @@ namespace TORSATOR
 			Query = d.Query();
             selectedTableName = d.SelectedTable;
             FilteredItems = d.ItemsByTable[selectedTableName];
+            d.Dispose();
 
             return ErrorStatus.OK;
         }

@@ -30,7 +30,7 @@ namespace ZWGeo
                 {
                     string[] splitted = line.Split('\t');
 
-                    if (splitted.Length == 2)
+                    if (splitted.Length == 2 && !_cfg.ContainsKey(splitted[0]))
                         _cfg.Add(splitted[0], splitted[1]);
                 }
             }

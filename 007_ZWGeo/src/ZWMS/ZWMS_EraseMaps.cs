@@ -25,22 +25,23 @@ namespace ZWMS
             texts = txts;
             _log = log;
 
-            InitEraseMapReactor();
+            InitEraseMapReactor(Application.DocumentManager.MdiActiveDocument);
             Application.DocumentManager.DocumentCreated += OnOpenDocument;
         }
 
         static void OnOpenDocument(object sender, DocumentCollectionEventArgs e)
         {
-            InitEraseMapReactor();
+            InitEraseMapReactor(e.Document);
         }
         public static void Terminate()
         {
+            Application.DocumentManager.DocumentCreated -= OnOpenDocument;
             Application.DocumentManager.MdiActiveDocument.Database.ObjectErased -= OnObjectErased;
         }
 
-        static void InitEraseMapReactor()
+        static void InitEraseMapReactor(Document doc)
         {
-            Application.DocumentManager.MdiActiveDocument.Database.ObjectErased += OnObjectErased;
+            doc.Database.ObjectErased += OnObjectErased;
         }
 
         static void OnObjectErased(object sender, ObjectErasedEventArgs e)
@@ -48,7 +49,7 @@ namespace ZWMS
             try
             {
                 DBObject obj = e.DBObject;
-                if (!(obj is RasterImage))
+                if (!e.Erased || !(obj is RasterImage))
                     return;
 
                 ZWMS_Map_Eraser eraser = new ZWMS_Map_Eraser(obj, texts, ref _log);
@@ -96,7 +97,8 @@ namespace ZWMS
                         rasterImagePath = raster.ActiveFileName;
                     }
 
-                    img.PurgeDefinition(tr);
+                    if (img.PurgeDefinition(tr) != ErrorStatus.OK)
+                        return ErrorStatus.NothingToDo;
                     tr.Commit();
                 }
 
@@ -251,9 +253,16 @@ namespace ZWMS
     {
     
       
-        //purge definition of raster image
+        //purge definition of raster image, unless another image still shows it
         public static ErrorStatus PurgeDefinition(this RasterImage img, Transaction tr)
         {
+            foreach (ObjectId btrId in (BlockTable)tr.GetObject(img.Database.BlockTableId, OpenMode.ForRead))
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(btrId, OpenMode.ForRead))
+                {
+                    RasterImage other = tr.GetObject(id, OpenMode.ForRead) as RasterImage;
+                    if (other != null && other.ImageDefId == img.ImageDefId)
+                        return ErrorStatus.NothingToDo;
+                }
             RasterImageDef raster = tr.GetObject(img.ImageDefId, OpenMode.ForWrite) as RasterImageDef;
             raster.Unload(true);
             raster.Erase();

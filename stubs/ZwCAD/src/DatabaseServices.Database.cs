@@ -39,7 +39,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         internal void OnErased(DBObject obj)
         {
-            ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj));
+            ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, true));
         }
 
         internal IEnumerable<Entity> ModelSpaceEntities => ((BlockTableRecord)CurrentSpaceId.Object).Entities;
