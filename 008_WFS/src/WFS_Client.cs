@@ -43,12 +43,12 @@ namespace WFS
           client.DownloadCompleted  += onDownloaded;
           client.StartDownload().Wait();
         }
+        _log.DownloadComplete();
       }
       catch (Exception er)
       {
         _log.Exception(er);
       }
-      _log.DownloadComplete();
       return;
     }
 

@@ -196,6 +196,7 @@ namespace WFS
 
 				public Task startHandler(EventArgs e)
 				{
+						if (SelectedArea() == null) { return Task.CompletedTask; }
 						cts = new System.Threading.CancellationTokenSource();
 						client = CreateClient();
 						client.Token = cts.Token;
