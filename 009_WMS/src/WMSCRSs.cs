@@ -77,9 +77,10 @@ namespace WMS
                 _CRSs.ForEach(n =>
                 {
                     WMSEPSG epsg = n as WMSEPSG;
+                    int code;
 
-                    if (epsg != null)
-                        result.Add(ProjectionInfo.FromEpsgCode(epsg.Code));
+                    if (epsg != null && int.TryParse(epsg.EPSG(), out code))
+                        result.Add(ProjectionInfo.FromEpsgCode(code));
 
                 });
 

@@ -28,7 +28,7 @@ namespace WMS
 
                     if (nType == XmlNodeType.Element)
                     {
-                        if (reader.Name == "WMS_Capabilities")
+                        if (reader.Name == "WMS_Capabilities" || reader.Name == "WMT_MS_Capabilities")
                         {
                             string val = reader.GetAttribute("version");
                             encodeVersion(val);
@@ -205,6 +205,7 @@ namespace WMS
         private void encodeCRS(XElement elem)
         {
             string crs = elem.Value;
+            if (Capabilities.CRS.Names.Exists(n => n.Equals(crs, StringComparison.InvariantCultureIgnoreCase))) return;
             //wersje crs
             WMSCoordinates WGS84 = new WGS84(Capabilities.Version);
             WMSCoordinates puwg = new PUWG1992(Capabilities.Version);

@@ -8,7 +8,8 @@ namespace WMS
         string _epsg; 
         public WMSEPSG_fixed(WMSVersion v, string epsg):base(v)
         {
-            epsg = epsg.Replace(this.Tag(), "");
+            if (epsg.StartsWith(this.Tag(), StringComparison.InvariantCultureIgnoreCase))
+                epsg = epsg.Substring(this.Tag().Length);
             _epsg = epsg;
         }
         public WMSEPSG_fixed(WMSVersion v, ProjectionInfo epsg) : base(v)

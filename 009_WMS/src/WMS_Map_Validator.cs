@@ -46,8 +46,8 @@ namespace WMS
         {
             try
             {
-                new Bitmap(_map.RasterPath);
-                return true;
+                using (new Bitmap(_map.RasterPath))
+                    return true;
             }
             catch
             {
@@ -66,8 +66,7 @@ namespace WMS
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(_map.RasterPath);
-                xmlDocument.GetElementsByTagName("ServiceException");
-                return true;
+                return xmlDocument.GetElementsByTagName("ServiceException").Count > 0;
             }
             catch (System.SystemException) { return false; }
         }

@@ -30,7 +30,8 @@ namespace Tests
             "<EX_GeographicBoundingBox><westBoundLongitude>" + w + "</westBoundLongitude><eastBoundLongitude>" + e + "</eastBoundLongitude><southBoundLatitude>"
             + s + "</southBoundLatitude><northBoundLatitude>" + n + "</northBoundLatitude></EX_GeographicBoundingBox>";
 
-        // A 1.3.0 document: an unnamed root holding the CRS list, a named group of two layers, and one more layer.
+        // A 1.3.0 document: an unnamed root holding the CRS list (a lower-case and an AUTO code among them), a named
+        // group of two layers, and one more layer.
         static readonly string Caps130 = @"<?xml version=""1.0""?>
 <WMS_Capabilities version=""1.3.0"" xmlns=""http://www.opengis.net/wms"">
   <Service><Name>WMS</Name><Title>Test WMS</Title><MaxWidth>2048</MaxWidth><MaxHeight>1024</MaxHeight></Service>
@@ -39,7 +40,7 @@ namespace Tests
       <GetCapabilities><Format>text/xml</Format></GetCapabilities>
       <GetMap><Format>image/png</Format><Format>image/jpeg</Format><Format>text/html</Format></GetMap>
     </Request>
-    <Layer><Title>Root</Title><CRS>CRS:84</CRS><CRS>EPSG:4326</CRS><CRS>EPSG:2180</CRS>
+    <Layer><Title>Root</Title><CRS>CRS:84</CRS><CRS>EPSG:4326</CRS><CRS>EPSG:2180</CRS><CRS>epsg:2176</CRS><CRS>AUTO2:42001</CRS>
       <Layer><Name>roads</Name><Title>Roads</Title>
         <Layer><Name>a</Name><Title>A</Title>" + Box(14, 16, 50, 52) + @"</Layer>
         <Layer><Name>b</Name><Title>B</Title>" + Box(18, 20, 49, 51) + @"<Style><Name>s1</Name></Style></Layer>
@@ -69,21 +70,21 @@ namespace Tests
             Assert.Equal(new double[] { 14, 49, 20, 52 }, Corners(caps.Layers["roads"].Size()));
             Assert.Equal(new double[] { 19, 53, 21, 54 }, Corners(caps.Layers["c"].Size()));
             Assert.Null(caps.Layers["none"]);
-            Assert.Equal(new[] { "CRS:84", "EPSG:4326", "EPSG:2180" }, caps.CRS.Names);
-            Assert.Equal(new[] { 4326, 2180 }, caps.CRS.Projections.Select(p => p.AuthorityCode));
+            Assert.Equal(new[] { "CRS:84", "EPSG:4326", "EPSG:2180", "EPSG:2176" }, caps.CRS.Names.Take(4));
+            Assert.Equal(new[] { 4326, 2180, 2176 }, caps.CRS.Projections.Select(p => p.AuthorityCode));
             Assert.Equal(new[] { "png", "jpeg" }, caps.ImagesFormats.Names);
             // Valid once it names its server, as the provider and the dialog make it.
             Assert.False(caps.IsValid);
             caps.Server = new WMSServer("http://127.0.0.1:18080/wms");
             Assert.True(caps.IsValid);
 
-            // 1.1.1 (WMT_MS_Capabilities, SRS, no MaxWidth): its layers are read, its version is not, so the
-            // dialog reports the server as not valid.
+            // 1.1.1 (WMT_MS_Capabilities, SRS, no MaxWidth): its layers and version are read, its SRS list is
+            // not, and with no MaxWidth the dialog reports the server as not valid.
             caps = Read(@"<WMT_MS_Capabilities version=""1.1.1""><Service><Title>Old</Title></Service><Capability>
                 <Request><GetMap><Format>image/png</Format></GetMap></Request>
                 <Layer><Name>top</Name><Title>Top</Title><SRS>EPSG:4326</SRS><Layer><Name>x</Name><Title>X</Title></Layer></Layer></Capability></WMT_MS_Capabilities>");
             Assert.Equal(new[] { "top", "x" }, caps.Layers.Names);
-            Assert.Null(caps.Version);
+            Assert.IsType<WMS_Ver1_1_1>(caps.Version);
             Assert.Equal(0, caps.CRS.Count);
             caps.Server = new WMSServer("http://127.0.0.1:18080/wms");
             Assert.False(caps.IsValid);
@@ -135,6 +136,19 @@ namespace Tests
             Assert.True(map.Download(ref log));
             Assert.Equal(valid, new WMS_Map_Validator(map, ref log).IsValid());
             Assert.StartsWith(logged, lines.All.Last().Trim());
+            File.Delete(map.RasterPath);
+        }
+
+        [Fact]
+        public void MapCheck_AnSvgAnswerIsNoServiceException()
+        {
+            var lines = new Lines();
+            var log = new GisImport_Log(lines, "");
+            var v = new WMS_Ver1_3_0();
+            var map = new WMS_Map(new WMSRequest(new WMSServer("http://h/wms"), v, new WMSEPSG_fixed(v, Wgs84), new WMSSvg(8, 8), new WMSBBox(new BBox(18, 49, 20, 51), v), new GisLayers(), new WMSStyles()), Path.GetTempPath());
+            File.WriteAllText(map.RasterPath, "<svg xmlns='http://www.w3.org/2000/svg'><text>A</text></svg>");
+            Assert.False(new WMS_Map_Validator(map, ref log).IsValid());
+            Assert.StartsWith("MapValidate: Map is invalid image", lines.All.Last().Trim());
             File.Delete(map.RasterPath);
         }
 
