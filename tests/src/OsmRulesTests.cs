@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The 002 rules that the OpenStreetMap jobs rest on.
+    // The OSM library rules that the OpenStreetMap jobs rest on.
     public class OsmRulesTests
     {
         // Expected tiles from the slippy-map formula of the OSM wiki, computed separately in Python.
