@@ -17,7 +17,7 @@ namespace ProjectionSelector
         [CommandMethod("SetActivePojection")]
         public static void SetActivePojection()
         {
-            SetActiveSystem_cmd cmd = new ProjectionSelector.SetActiveSystem_cmd();
+            SetActiveSystem_cmd cmd = new SetActiveSystem_cmd();
 
             if (cmd.Init() != ErrorStatus.OK)
             {
@@ -39,7 +39,7 @@ namespace ProjectionSelector
             ZwSoft.ZwCAD.Internal.Utils.SetUndoMark(true);
 
             ErrorStatus err = askForParams();
-            if (err != ZwSoft.ZwCAD.Runtime.ErrorStatus.OK)
+            if (err != ErrorStatus.OK)
                 return err;
 
             return ErrorStatus.OK;
