@@ -22,9 +22,9 @@ namespace WFS
       get
       {
         var layers = new GisLayers();
-        var titles = (from n in Features.Cast<XElement>().Descendants(Ns + "Title")
+        var titles = (from n in Features.Descendants(Ns + "Title")
                       select n.Value).ToList();
-        var finals = (from n in Features.Cast<XElement>().Descendants(Ns + "Name")
+        var finals = (from n in Features.Descendants(Ns + "Name")
                       select n.Value).ToList();
         for (int i = 0; i < titles.Count; i++)
         {
@@ -42,9 +42,9 @@ namespace WFS
       get
       {
         var dict = new Dictionary<string, string>();
-        var titles = (from n in Features.Cast<XElement>().Descendants(Ns + "Title")
+        var titles = (from n in Features.Descendants(Ns + "Title")
                       select n.Value).ToList();
-        var finals = (from n in Features.Cast<XElement>().Descendants(Ns + "Name")
+        var finals = (from n in Features.Descendants(Ns + "Name")
                       select n.Value).ToList();
         for (int i = 0; i < titles.Count; i++)
         {
@@ -100,7 +100,7 @@ namespace WFS
     {
       get
       {
-        var defaultList = (from e in Features.Cast<XElement>().Descendants(Ns + "OtherCRS")
+        var defaultList = (from e in Features.Descendants(Ns + "OtherCRS")
                            select e.Value).ToList();
         // デフォルトのCRSを先頭に追加する
         defaultList.Insert(0, DefaultCRS_GML);
@@ -113,7 +113,7 @@ namespace WFS
     {
       get
       {
-        var value = (from e in Features.Cast<XElement>().Descendants(Ns + "DefaultCRS")
+        var value = (from e in Features.Descendants(Ns + "DefaultCRS")
                      select e.Value).First();
         return value;
       }
