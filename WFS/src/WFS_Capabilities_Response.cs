@@ -24,11 +24,11 @@ namespace WFS
         var layers = new GisLayers();
         var titles = (from n in Features.Descendants(Ns + "Title")
                       select n.Value).ToList();
-        var finals = (from n in Features.Descendants(Ns + "Name")
-                      select n.Value).ToList();
+        var names = (from n in Features.Descendants(Ns + "Name")
+                     select n.Value).ToList();
         for (int i = 0; i < titles.Count; i++)
         {
-          layers.Add(new GisLayer(finals[i], titles[i]));
+          layers.Add(new GisLayer(names[i], titles[i]));
         }
 
         return layers;
@@ -44,11 +44,11 @@ namespace WFS
         var dict = new Dictionary<string, string>();
         var titles = (from n in Features.Descendants(Ns + "Title")
                       select n.Value).ToList();
-        var finals = (from n in Features.Descendants(Ns + "Name")
-                      select n.Value).ToList();
+        var names = (from n in Features.Descendants(Ns + "Name")
+                     select n.Value).ToList();
         for (int i = 0; i < titles.Count; i++)
         {
-          dict.Add(finals[i], titles[i]);
+          dict.Add(names[i], titles[i]);
         }
 
         return dict;
@@ -100,12 +100,12 @@ namespace WFS
     {
       get
       {
-        var defaultList = (from e in Features.Descendants(Ns + "OtherCRS")
-                           select e.Value).ToList();
+        var crsList = (from e in Features.Descendants(Ns + "OtherCRS")
+                       select e.Value).ToList();
         // デフォルトのCRSを先頭に追加する
-        defaultList.Insert(0, DefaultCRS_GML);
+        crsList.Insert(0, DefaultCRS_GML);
         // ダブりを排除する
-        return defaultList.Distinct().ToList();
+        return crsList.Distinct().ToList();
       }
     }
 
