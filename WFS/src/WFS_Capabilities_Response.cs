@@ -113,9 +113,8 @@ namespace WFS
     {
       get
       {
-        var value = (from e in Features.Descendants(Ns + "DefaultCRS")
-                     select e.Value).First();
-        return value;
+        return (from e in Features.Descendants(Ns + "DefaultCRS")
+                select e.Value).First();
       }
     }
 
@@ -123,9 +122,7 @@ namespace WFS
     {
       get
       {
-        string gml = DefaultCRS_GML;
-        CRS point = CRS.ByGMLCode(gml);
-        return point.Projection;
+        return CRS.ByGMLCode(DefaultCRS_GML).Projection;
       }
     }
 
