@@ -34,8 +34,7 @@ namespace WFS
 								{
 										try
 										{
-												ProjectionInfo p = GML.OGC.CRS.ByGMLCode(key).Projection;
-												result.Add(p);
+												result.Add(GML.OGC.CRS.ByGMLCode(key).Projection);
 										}
 										catch (Exception)
 										{

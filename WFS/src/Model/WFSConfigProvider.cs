@@ -35,15 +35,13 @@ namespace WFS.Model
   {
     public IGisDataConfig Get(string server, string configPath, ref GisImport_Log log)
     {
-      var req = new WFS_Capabilities_Request();
-      new GisClient(server, configPath, ref log).Download(req);
+      new GisClient(server, configPath, ref log).Download(new WFS_Capabilities_Request());
       return new WFS_Capabilities_Response(configPath);
     }
 
     public IGisDataConfig Load(string path)
     {
-      var reader = new WFS_Capabilities_Reader();
-      return reader.Load(path);
+      return new WFS_Capabilities_Reader().Load(path);
     }
   }
   }
