@@ -58,7 +58,7 @@ namespace WFS
 				public static WFS_Area Reverse(WFS_Area area)
 				{
 
-						return new WFS_Area(new Point(area.Min.Y, area.Min.X), new Point(area.Max.Y, area.Max.X), area.Crc); ;
+						return new WFS_Area(new Point(area.Min.Y, area.Min.X), new Point(area.Max.Y, area.Max.X), area.Crc);
 				}
 				internal static WFS_Area Transform(WFS_Area area, ProjectionInfo targetCrc)
 				{
