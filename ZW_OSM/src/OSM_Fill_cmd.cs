@@ -92,7 +92,7 @@ namespace ZW_OSM
                 {
                     if (Inserter.Draw(new Tile(anchor.X + i, anchor.Y - j, anchor.Zoom), step) == ErrorStatus.OK)
                     {
-                        var t = new Leaflet.ZW_Leaflet_Tile(tr.GetObject(((OSM_ZWMapInserter)Inserter).LastDrawn, OpenMode.ForWrite) as RasterImage);
+                        var t = new Leaflet.ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
                         t.MoveTo(position);
                     }
                     ++j;

@@ -215,7 +215,7 @@ namespace ZW_OSM.commands
 
         private Extents3d sizeOf(ObjectId id)
         {
-            return ((tr.GetObject(id, OpenMode.ForRead) as Entity)).GeometricExtents;
+            return (tr.GetObject(id, OpenMode.ForRead) as Entity).GeometricExtents;
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextAbove(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextAbovePosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -240,7 +240,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextBelow(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextBelowPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -251,7 +251,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextRigth(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -265,7 +265,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextLeft(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain == ErrorStatus.DuplicateKey ? ErrorStatus.OK : statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -280,7 +280,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextLeftBottom(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftBelowPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -291,7 +291,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextLeftTop(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftAbovePosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -302,7 +302,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextRightBottom(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightBelowPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -313,7 +313,7 @@ namespace ZW_OSM.commands
             var statusAgain = Insert(TileNeighbourCalculator.NextRightTop(old), selectedTile.Size);
             if (statusAgain != ErrorStatus.OK)
                 return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightAbovePosition(selectedTile));
             return ErrorStatus.OK;
         }

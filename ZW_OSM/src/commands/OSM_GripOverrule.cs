@@ -105,7 +105,7 @@ namespace ZW_OSM.commands {
                 }
 
                 var added = new ZW_Leaflet_Tile(
-                    (tr.GetObject(insert.Drawn[0], OpenMode.ForWrite) as Entity) as RasterImage
+                    tr.GetObject(insert.Drawn[0], OpenMode.ForWrite) as RasterImage
                 );
                 switch (tile.Edge(sp)) {
                     case ZW_Leaflet_Tile.Edges.Left:
