@@ -76,7 +76,7 @@ namespace ZW_OSM
 
         protected override ErrorStatus Draw()
         {
-            Leaflet.ZW_Leaflet_Tile Anchor = new Leaflet.ZW_Leaflet_Tile(selected, tr);
+            ZW_Leaflet_Tile Anchor = new ZW_Leaflet_Tile(selected, tr);
             var extents = Anchor.Image.GeomExtents;
             double step = Anchor.Size;
 
@@ -92,14 +92,14 @@ namespace ZW_OSM
                 {
                     if (Inserter.Draw(new Tile(anchor.X + i, anchor.Y - j, anchor.Zoom), step) == ErrorStatus.OK)
                     {
-                        var t = new Leaflet.ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
+                        var t = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
                         t.MoveTo(position);
                     }
                     ++j;
-                    position += ZwSoft.ZwCAD.Geometry.Vector3d.YAxis * step;
+                    position += Vector3d.YAxis * step;
                 }
                 ++i;
-                position = (anchorPt + ZwSoft.ZwCAD.Geometry.Vector3d.XAxis * (step * i));
+                position = (anchorPt + Vector3d.XAxis * (step * i));
             }
 
             return ErrorStatus.OK;

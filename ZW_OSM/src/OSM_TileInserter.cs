@@ -32,20 +32,20 @@ namespace ZW_OSM
 
             //Insert the downloaded tile as a raster image
 
-            var raster = new ZWLibrary.Raster(_tile.PathToInsert());
+            var raster = new Raster(_tile.PathToInsert());
             var rid = raster.Import(Tr);
 
             RasterImage img = new RasterImage() { ImageDefId = rid.ObjectId };
             var v1 = new Vector3d(size, 0, 0);
             var v2 = new Vector3d(0, size, 0);
-            var coords = new CoordinateSystem3d(ZwSoft.ZwCAD.Geometry.Point3d.Origin, v1, v2);
+            var coords = new CoordinateSystem3d(Point3d.Origin, v1, v2);
             img.Orientation = coords;
 
             img.ImageTransparency = true;
             img.ShowImage = true;
             img.AssociateRasterDef(rid);
 
-            ZWLibrary.ZWDrawer.Add(img, Tr);
+            ZWDrawer.Add(img, Tr);
 
             RasterImage.EnableReactors(true);
 

@@ -39,7 +39,7 @@ namespace ZW_OSM {
             try {
 
                 var tileFile = _repo.Get(_tile);
-                if (tileFile is OSM.Leaflet.NullTileFile) {
+                if (tileFile is NullTileFile) {
                     return ZwSoft.ZwCAD.Runtime.ErrorStatus.FileInvalid;
                 }
 

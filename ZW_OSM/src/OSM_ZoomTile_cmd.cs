@@ -54,7 +54,7 @@ namespace ZW_OSM
 
         protected override ErrorStatus Draw()
         {
-            Leaflet.ZW_Leaflet_Tile ir = new Leaflet.ZW_Leaflet_Tile(selected, tr);
+            ZW_Leaflet_Tile ir = new ZW_Leaflet_Tile(selected, tr);
 
             Tile selectedTile = TilesCalculator.ZoomedInUpperLeft(ir.Tile);
 
@@ -63,7 +63,7 @@ namespace ZW_OSM
             if (drawingResult != ErrorStatus.OK)
                 return drawingResult;
             var newIr = new ZW_Leaflet_Tile(Inserter.LastDrawn, tr, OpenMode.ForWrite);
-            newIr.MoveTo(new Point3d(0, ZWLibrary.ExtentsExtender.Height(Bbox) * 0.5, 0));
+            newIr.MoveTo(new Point3d(0, ExtentsExtender.Height(Bbox) * 0.5, 0));
 
             var tile2 = TileNeighbourCalculator.NextBelow(selectedTile);
             drawingResult = Inserter.Draw(tile2, newStep);
@@ -75,14 +75,14 @@ namespace ZW_OSM
                 return drawingResult;
 
             var i3 = new ZW_Leaflet_Tile(Inserter.LastDrawn, tr, OpenMode.ForWrite);
-            i3.MoveTo(new Point3d(ZWLibrary.ExtentsExtender.Width(Bbox) * 0.5, ZWLibrary.ExtentsExtender.Height(Bbox) * 0.5, 0));
+            i3.MoveTo(new Point3d(ExtentsExtender.Width(Bbox) * 0.5, ExtentsExtender.Height(Bbox) * 0.5, 0));
 
             drawingResult = Inserter.Draw(TileNeighbourCalculator.NextRigth(tile2), newStep);
             if (drawingResult != ErrorStatus.OK)
                 return drawingResult;
 
             var i4 = new ZW_Leaflet_Tile(Inserter.LastDrawn, tr, OpenMode.ForWrite);
-            i4.MoveTo(new Point3d(ZWLibrary.ExtentsExtender.Width(Bbox) * 0.5, 0, 0));
+            i4.MoveTo(new Point3d(ExtentsExtender.Width(Bbox) * 0.5, 0, 0));
             return ErrorStatus.OK;
         }
 
@@ -91,7 +91,7 @@ namespace ZW_OSM
             startTransaction();
             using (tr)
             {
-                Entities ent = new ZWLibrary.Entities(Inserter.Drawn);
+                Entities ent = new Entities(Inserter.Drawn);
                 var MoveMatrix = Matrix3d.Displacement(Bbox.MinPoint.GetAsVector());
                 ent.TransformBy(MoveMatrix, tr);
                 tr.Commit();

@@ -114,7 +114,7 @@ namespace ZW_OSM
             }
             ZWDrawer.Add(modelRef, tr);
             var t = modelRef.BlockTransform;
-            Entities drd = new ZWLibrary.Entities(Inserter.Drawn);
+            Entities drd = new Entities(Inserter.Drawn);
             drd.TransformBy(t, tr);
             modelRef.Erase();
             tr.Commit();

@@ -6,12 +6,12 @@ using Point = ZwSoft.ZwCAD.Geometry.Point3d;
 
 namespace ZW_OSM.Leaflet {
     class ZWTileCalculator {
-        internal static OSM.Leaflet.Tile CalculateTile(OSM.Leaflet.Tile tile, Point3d OldTileMin, Point3d target, double size = 10) {
+        internal static Tile CalculateTile(Tile tile, Point3d OldTileMin, Point3d target, double size = 10) {
             var offset = target - OldTileMin;
             var offX = (int)System.Math.Floor(offset.X / size);
             var offY =((int)System.Math.Floor(offset.Y / size)) * (-1);
 
-            return new OSM.Leaflet.Tile(tile.X + offX, tile.Y + offY, tile.Zoom);
+            return new Tile(tile.X + offX, tile.Y + offY, tile.Zoom);
         }
 
 

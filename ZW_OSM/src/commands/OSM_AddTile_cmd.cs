@@ -26,7 +26,7 @@ namespace ZW_OSM.commands
     /// One instance serves one command run; its fields carry state from the prompt into the drawing
     /// step and across rounds.
     /// </summary>
-    class OSM_AddTile_cmd : ZWLibrary.Cmd
+    class OSM_AddTile_cmd : Cmd
     {
         protected ITextProvider _txts;
         private const string CMDNAME = "OSM_Add";
@@ -64,7 +64,7 @@ namespace ZW_OSM.commands
         /// Tiles known so far, both selected and newly inserted; it grows across all rounds of one
         /// run and is what stops a tile from being inserted twice.
         /// </summary>
-        OSM.Leaflet.Leaflet_Map map = new OSM.Leaflet.Leaflet_Map();
+        Leaflet_Map map = new Leaflet_Map();
         /// <summary>
         /// Rebuilt in each Draw because it is bound to that round's transaction.
         /// </summary>
@@ -134,7 +134,7 @@ namespace ZW_OSM.commands
         /// <summary>
         /// Tile server address, read from configuration on every access.
         /// </summary>
-        protected virtual string server => OSM.OSM_Config.Config.AsString("LeafletAdress");
+        protected virtual string server => OSM_Config.Config.AsString("LeafletAdress");
 
         ErrorStatus ExtendTheMap(SelectedObject selected)
         {

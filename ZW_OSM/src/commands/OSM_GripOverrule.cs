@@ -70,7 +70,7 @@ namespace ZW_OSM.commands {
         }
 
         protected DotSpatial.Projections.ProjectionInfo Projection {
-            get { return OSM.DefaultProjection.Projection; }
+            get { return DefaultProjection.Projection; }
         }
 
         public override void MoveGripPointsAt(Entity entity, IntegerCollection indices, Vector3d offset) {
@@ -98,7 +98,7 @@ namespace ZW_OSM.commands {
                 return false;
             }
 
-            using (var tr = ZwSoft.ZwCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction()) {
+            using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction()) {
                 OSM_ZWMapInserter insert = new OSM_ZWMapInserter(OSM_Config.Config.AsString("LeafletAdress"), this.Projection, tr);
                 if (insert.Draw(next, tile.Size) != ErrorStatus.OK) {
                     return false;
