@@ -146,12 +146,12 @@ namespace ZW_OSM.commands
             {
                 var pickedPoint = (selected as PickPointSelectedObject).PickPoint;
                 var point = pickedPoint.PointOnLine;
-                var nextTilePos = selectedTile.Next(point);
+                var nextTile = selectedTile.Next(point);
                 // A neighbour that is already present ends this selection with OK and nothing
                 // drawn.
-                if (map.Contains(nextTilePos))
+                if (map.Contains(nextTile))
                     return ErrorStatus.OK;
-                var status = Inserter.Draw(nextTilePos, selectedTile.Size);
+                var status = Inserter.Draw(nextTile, selectedTile.Size);
                 if (status != ErrorStatus.OK)
                     return status;
                 // LastDrawn is read right after Draw, so it refers to the image just inserted; it
@@ -226,9 +226,9 @@ namespace ZW_OSM.commands
         private ErrorStatus Above(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextAbove(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextAbove(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextAbovePosition(selectedTile));
             return ErrorStatus.OK;
@@ -237,9 +237,9 @@ namespace ZW_OSM.commands
         private ErrorStatus Below(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextBelow(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextBelow(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextBelowPosition(selectedTile));
             return ErrorStatus.OK;
@@ -248,9 +248,9 @@ namespace ZW_OSM.commands
         private ErrorStatus Rigth(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextRigth(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextRigth(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightPosition(selectedTile));
             return ErrorStatus.OK;
@@ -262,9 +262,9 @@ namespace ZW_OSM.commands
         private ErrorStatus Left(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextLeft(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain == ErrorStatus.DuplicateKey ? ErrorStatus.OK : statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextLeft(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status == ErrorStatus.DuplicateKey ? ErrorStatus.OK : status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftPosition(selectedTile));
             return ErrorStatus.OK;
@@ -277,9 +277,9 @@ namespace ZW_OSM.commands
         private ErrorStatus atLeftBottom(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextLeftBottom(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextLeftBottom(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftBelowPosition(selectedTile));
             return ErrorStatus.OK;
@@ -288,9 +288,9 @@ namespace ZW_OSM.commands
         private ErrorStatus atLeftTop(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextLeftTop(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextLeftTop(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftAbovePosition(selectedTile));
             return ErrorStatus.OK;
@@ -299,9 +299,9 @@ namespace ZW_OSM.commands
         private ErrorStatus atRightBottom(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextRightBottom(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextRightBottom(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightBelowPosition(selectedTile));
             return ErrorStatus.OK;
@@ -310,9 +310,9 @@ namespace ZW_OSM.commands
         private ErrorStatus atRightTop(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextRightTop(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
+            var status = Insert(TileNeighbourCalculator.NextRightTop(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
             var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightAbovePosition(selectedTile));
             return ErrorStatus.OK;
