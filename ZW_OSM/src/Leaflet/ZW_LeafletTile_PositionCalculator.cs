@@ -40,8 +40,7 @@ namespace ZW_OSM.Leaflet {
         }
 
         public static Point3d NextRightAbovePosition(this ZW_Leaflet_Tile zwtile) {
-            var px = zwtile.Image.GeomExtents.MaxPoint;
-            return px;
+            return zwtile.Image.GeomExtents.MaxPoint;
         }
 
         public static Point3d NextPosition(this ZW_Leaflet_Tile zwtile, Point3d px) {

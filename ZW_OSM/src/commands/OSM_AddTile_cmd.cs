@@ -42,8 +42,7 @@ namespace ZW_OSM.commands
         public static void Run()
         {
             OSM_AddTile_cmd execution = new OSM_AddTile_cmd();
-            var init = execution.Init();
-            if (init != ErrorStatus.OK)
+            if (execution.Init() != ErrorStatus.OK)
                 return;
             execution.Evaluate();
         }

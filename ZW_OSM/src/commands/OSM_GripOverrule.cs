@@ -91,7 +91,6 @@ namespace ZW_OSM.commands {
             }
 
             var tile = new ZW_Leaflet_Tile(entity as RasterImage);
-            var name = tile.Tile;
             var next=tile.Next(sp);
 
             if (_map.Contains(next)) {
