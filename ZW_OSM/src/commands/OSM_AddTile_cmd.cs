@@ -26,7 +26,7 @@ namespace ZW_OSM.commands
     /// One instance serves one command run; its fields carry state from the prompt into the drawing
     /// step and across rounds.
     /// </summary>
-    class OSM_AddTile_cmd : ZWLibrary.Cmd
+    class OSM_AddTile_cmd : Cmd
     {
         protected ITextProvider _txts;
         private const string CMDNAME = "OSM_Add";
@@ -42,8 +42,7 @@ namespace ZW_OSM.commands
         public static void Run()
         {
             OSM_AddTile_cmd execution = new OSM_AddTile_cmd();
-            var init = execution.Init();
-            if (init != ErrorStatus.OK)
+            if (execution.Init() != ErrorStatus.OK)
                 return;
             execution.Evaluate();
         }
@@ -64,7 +63,7 @@ namespace ZW_OSM.commands
         /// Tiles known so far, both selected and newly inserted; it grows across all rounds of one
         /// run and is what stops a tile from being inserted twice.
         /// </summary>
-        OSM.Leaflet.Leaflet_Map map = new OSM.Leaflet.Leaflet_Map();
+        Leaflet_Map map = new Leaflet_Map();
         /// <summary>
         /// Rebuilt in each Draw because it is bound to that round's transaction.
         /// </summary>
@@ -134,7 +133,7 @@ namespace ZW_OSM.commands
         /// <summary>
         /// Tile server address, read from configuration on every access.
         /// </summary>
-        protected virtual string server => OSM.OSM_Config.Config.AsString("LeafletAdress");
+        protected virtual string server => OSM_Config.Config.AsString("LeafletAdress");
 
         ErrorStatus ExtendTheMap(SelectedObject selected)
         {
@@ -146,12 +145,12 @@ namespace ZW_OSM.commands
             {
                 var pickedPoint = (selected as PickPointSelectedObject).PickPoint;
                 var point = pickedPoint.PointOnLine;
-                var nextTilePos = selectedTile.Next(point);
+                var nextTile = selectedTile.Next(point);
                 // A neighbour that is already present ends this selection with OK and nothing
                 // drawn.
-                if (map.Contains(nextTilePos))
+                if (map.Contains(nextTile))
                     return ErrorStatus.OK;
-                var status = Inserter.Draw(nextTilePos, selectedTile.Size);
+                var status = Inserter.Draw(nextTile, selectedTile.Size);
                 if (status != ErrorStatus.OK)
                     return status;
                 // LastDrawn is read right after Draw, so it refers to the image just inserted; it
@@ -215,7 +214,7 @@ namespace ZW_OSM.commands
 
         private Extents3d sizeOf(ObjectId id)
         {
-            return ((tr.GetObject(id, OpenMode.ForRead) as Entity)).GeometricExtents;
+            return (tr.GetObject(id, OpenMode.ForRead) as Entity).GeometricExtents;
         }
 
         /// <summary>
@@ -226,10 +225,10 @@ namespace ZW_OSM.commands
         private ErrorStatus Above(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextAbove(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextAbove(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextAbovePosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -237,10 +236,10 @@ namespace ZW_OSM.commands
         private ErrorStatus Below(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextBelow(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextBelow(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextBelowPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -248,10 +247,10 @@ namespace ZW_OSM.commands
         private ErrorStatus Rigth(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextRigth(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextRigth(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -262,10 +261,10 @@ namespace ZW_OSM.commands
         private ErrorStatus Left(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextLeft(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain == ErrorStatus.DuplicateKey ? ErrorStatus.OK : statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextLeft(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status == ErrorStatus.DuplicateKey ? ErrorStatus.OK : status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -277,10 +276,10 @@ namespace ZW_OSM.commands
         private ErrorStatus atLeftBottom(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextLeftBottom(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextLeftBottom(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftBelowPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -288,10 +287,10 @@ namespace ZW_OSM.commands
         private ErrorStatus atLeftTop(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextLeftTop(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextLeftTop(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextLeftAbovePosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -299,10 +298,10 @@ namespace ZW_OSM.commands
         private ErrorStatus atRightBottom(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextRightBottom(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextRightBottom(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightBelowPosition(selectedTile));
             return ErrorStatus.OK;
         }
@@ -310,10 +309,10 @@ namespace ZW_OSM.commands
         private ErrorStatus atRightTop(ZW_Leaflet_Tile selectedTile)
         {
             var old = selectedTile.Tile;
-            var statusAgain = Insert(TileNeighbourCalculator.NextRightTop(old), selectedTile.Size);
-            if (statusAgain != ErrorStatus.OK)
-                return statusAgain;
-            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as Entity as RasterImage);
+            var status = Insert(TileNeighbourCalculator.NextRightTop(old), selectedTile.Size);
+            if (status != ErrorStatus.OK)
+                return status;
+            var zwTile = new ZW_Leaflet_Tile(tr.GetObject(Inserter.LastDrawn, OpenMode.ForWrite) as RasterImage);
             zwTile.MoveTo(ZW_LeafletTile_PositionCalculator.NextRightAbovePosition(selectedTile));
             return ErrorStatus.OK;
         }

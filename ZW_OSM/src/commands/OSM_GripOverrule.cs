@@ -70,7 +70,7 @@ namespace ZW_OSM.commands {
         }
 
         protected DotSpatial.Projections.ProjectionInfo Projection {
-            get { return OSM.DefaultProjection.Projection; }
+            get { return DefaultProjection.Projection; }
         }
 
         public override void MoveGripPointsAt(Entity entity, IntegerCollection indices, Vector3d offset) {
@@ -91,21 +91,20 @@ namespace ZW_OSM.commands {
             }
 
             var tile = new ZW_Leaflet_Tile(entity as RasterImage);
-            var name = tile.Tile;
             var next=tile.Next(sp);
 
             if (_map.Contains(next)) {
                 return false;
             }
 
-            using (var tr = ZwSoft.ZwCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction()) {
+            using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction()) {
                 OSM_ZWMapInserter insert = new OSM_ZWMapInserter(OSM_Config.Config.AsString("LeafletAdress"), this.Projection, tr);
                 if (insert.Draw(next, tile.Size) != ErrorStatus.OK) {
                     return false;
                 }
 
                 var added = new ZW_Leaflet_Tile(
-                    (tr.GetObject(insert.Drawn[0], OpenMode.ForWrite) as Entity) as RasterImage
+                    tr.GetObject(insert.Drawn[0], OpenMode.ForWrite) as RasterImage
                 );
                 switch (tile.Edge(sp)) {
                     case ZW_Leaflet_Tile.Edges.Left:
