@@ -26,11 +26,11 @@ namespace OSM.Leaflet {
 			var n = Math.PI - ((2.0 * Math.PI * Y) / Math.Pow(2.0, zoom));
 			// Inverse Mercator, atan(sinh n): row 1 at zoom 1 gives n=0 and latitude 0, and row 0
 			// gives about 85.05.
-			return (double)(180.0 / Math.PI * Math.Atan(0.5 * (Math.Exp(n) - Math.Exp(-n))));
+			return 180.0 / Math.PI * Math.Atan(0.5 * (Math.Exp(n) - Math.Exp(-n)));
 		}
 
 		public static Point BottomLeft(this Tile tile){
-			var lat=Latitude((int)tile.X,(int)tile.Y+1, tile.Zoom);
+			var lat=Latitude(tile.X,tile.Y+1, tile.Zoom);
 			return new Point(Longitude(tile), lat);
 		}
 
@@ -50,7 +50,7 @@ namespace OSM.Leaflet {
 		}
 
 		public static double WidthInDegrees(this Tile tile){
-			return ((double)360)/(Math.Pow(2,tile.Zoom));
+			return 360/(Math.Pow(2,tile.Zoom));
 		}
 
 		public static double HeightInDegrees(this Tile tile)

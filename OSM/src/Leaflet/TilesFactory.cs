@@ -22,7 +22,7 @@ namespace OSM.Leaflet {
 		}
 
 		static int Y(Point position,int zoom){
-			double radian=(double)(position.Y*Math.PI)/(double)180;
+			double radian=position.Y*Math.PI/180;
 			// At (0,0) and zoom 1 the log term is 0, so the row is 1/2*2 = 1; the cast truncates
 			// toward zero.
 			return (int)((1.0-Math.Log(Math.Tan(radian)+TrygonomethricCalculator.secf(radian))/Math.PI)/2.0*Math.Pow(2.0,zoom));

@@ -35,8 +35,8 @@ namespace OSM.MapService
 
 				// Latitude goes before longitude: zoom 10 with center X 20.5, Y 50.25 gives
 				// "10/50.2500/20.5000".
-				string c_lon=Convert.ToString(center.X.ToString("0.0000",format()));
-				string c_lat=Convert.ToString(center.Y.ToString("0.0000",format()));
+				string c_lon=center.X.ToString("0.0000",format());
+				string c_lat=center.Y.ToString("0.0000",format());
 
 
 				var stb=new StringBuilder();
