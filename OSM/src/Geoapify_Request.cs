@@ -42,8 +42,7 @@ namespace OSM
 		{
 			get
 			{
-				Point c=Center;
-				return "center=lonlat:"+Format(c);
+				return "center=lonlat:"+Format(Center);
 			}
 		}
 		double XYRatio(){

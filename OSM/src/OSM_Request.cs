@@ -13,10 +13,8 @@ namespace OSM
 		public OSM_Request(string serwer, Point center, double zoom)
 		{
 			parameters=new OSM_Params(serwer);
-			var _center=new CenterParam(center);
-			var _zoom=new ZoomParam(zoom);
-			parameters.Add(_center);
-			parameters.Add(_zoom);
+			parameters.Add(new CenterParam(center));
+			parameters.Add(new ZoomParam(zoom));
 		}
 		
 		protected string address{

@@ -30,8 +30,7 @@ namespace OSM.Leaflet {
 		}
 
 		public static Point BottomLeft(this Tile tile){
-			var lat=Latitude(tile.X,tile.Y+1, tile.Zoom);
-			return new Point(Longitude(tile), lat);
+			return new Point(Longitude(tile), Latitude(tile.X,tile.Y+1, tile.Zoom));
 		}
 
 		public static Point BottomRight(this Tile tile){

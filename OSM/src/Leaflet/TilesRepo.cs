@@ -22,9 +22,7 @@ namespace OSM.Leaflet {
 
 		public string mapPath(Tile tile)
 		{
-			string path=TilePathGenerator.Get(tile);
-			
-			string p=BasePath+Layer+path;
+			string p=BasePath+Layer+TilePathGenerator.Get(tile);
 			p=p.Replace("\\","//");
 			if(!UserFile.EnsurePathExist(p))
 			{

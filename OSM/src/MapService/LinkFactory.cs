@@ -29,8 +29,7 @@ namespace OSM.MapService
 				var pos=baseLink.IndexOf(zoomAndPosition);
 				var prefix=baseLink.Substring(0,pos);
 
-				int zoomiStrLen=zoomAndPosition.Length;
-				var part2Start=pos+zoomiStrLen;
+				var part2Start=pos+zoomAndPosition.Length;
 				var postfix=baseLink.Substring(part2Start);
 
 				// Latitude goes before longitude: zoom 10 with center X 20.5, Y 50.25 gives
@@ -54,8 +53,7 @@ namespace OSM.MapService
 		}
 		protected string GetZoom()
 		{
-			var parts=getZoomAndPosition().Split("/".ToArray());
-			return parts[0];
+			return getZoomAndPosition().Split("/".ToArray())[0];
 		}
 		protected string getZoomAndPosition()
 		{
@@ -73,9 +71,8 @@ namespace OSM.MapService
 				start=start.Replace(start.Substring(0,pos+1),"");
 			// The first '&' piece that passes isZoomAndPositionParam is taken; First throws if
 			// none does.
-			var zoom_and_pos=start.Split("&".ToArray()).ToList().Where(p=>
+			return start.Split("&".ToArray()).ToList().Where(p=>
 				isZoomAndPositionParam(p)).First();
-			return zoom_and_pos.ToString();
 		}
 
 		protected bool isZoomAndPositionParam(string p)
