@@ -27,7 +27,7 @@ namespace OSM.Leaflet {
 			if(!UserFile.EnsurePathExist(p))
 			{
 				// Exceptions thrown here pass out of Get uncaught.
-				throw new System.Exception(p+" cannot be located");
+				throw new Exception(p+" cannot be located");
 			}
 			return p;
 		}
@@ -45,10 +45,10 @@ namespace OSM.Leaflet {
 		}
 		bool Download(Tile tile){
 			try{
-				System.Net.ServicePointManager.Expect100Continue = true;
+				ServicePointManager.Expect100Continue = true;
 				// These ServicePointManager settings are process-wide and apply to later
 				// connections too.
-				System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+				ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 				
 				using(WebClient client = new WebClient ()){
 					client.Headers.Add ("user-agent", "ZW_OSM;");

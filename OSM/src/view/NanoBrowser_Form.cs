@@ -80,7 +80,7 @@ namespace OSM.view
 		/// Runs on every close, not only after Insert; callers use the result only when the dialog
 		/// returned OK, so a failure here shows its message and turns the result into Cancel.
 		/// </summary>
-		void OnClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		void OnClosing(object sender, FormClosingEventArgs e)
 		{
 			try{
 
@@ -90,13 +90,13 @@ namespace OSM.view
 				_selectedParams.Add(new OSM_WidthParam(Browser_view.Width));
 				_selectedParams.Add(new OSM_HeightParam(Browser_view.Height));
 			}catch(Exception ex){
-				System.Windows.Forms.MessageBox.Show(ex.Message);
-				DialogResult=System.Windows.Forms.DialogResult.Cancel;
+				MessageBox.Show(ex.Message);
+				DialogResult=DialogResult.Cancel;
 			}
 		}
 		void Insert_btn_Click(object sender, EventArgs e)
 		{
-			DialogResult=System.Windows.Forms.DialogResult.OK;
+			DialogResult=DialogResult.OK;
 			Close();
 		}
 
