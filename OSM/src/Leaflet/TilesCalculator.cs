@@ -47,11 +47,11 @@ namespace OSM.Leaflet {
 		}
 
 		public static Tile ZoomedInUpperLeft(Tile tile){
-			double x2=Math.Pow(2 , tile.Zoom);
-			double x3=Math.Pow(2 , tile.Zoom+1);
+			double tilesPerSide=Math.Pow(2 , tile.Zoom);
+			double tilesPerSideZoomedIn=Math.Pow(2 , tile.Zoom+1);
 			// The factor is 2, so (3,5,4) maps to its top-left child (6,10,5).
-			int newPositionX = tile.X*((int)(x3/x2));
-			int newPositionY = tile.Y*((int)(x3/x2));
+			int newPositionX = tile.X*((int)(tilesPerSideZoomedIn/tilesPerSide));
+			int newPositionY = tile.Y*((int)(tilesPerSideZoomedIn/tilesPerSide));
 
 			return new Tile(newPositionX,newPositionY,tile.Zoom+1);
 		}

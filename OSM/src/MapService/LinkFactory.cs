@@ -79,15 +79,15 @@ namespace OSM.MapService
 		{
 			// Needs exactly three pieces: an integer zoom and two numbers with '.' as the decimal
 			// separator.
-			var zoom=p.Split("/".ToArray());
-			if(zoom.Length!=3)
+			var parts=p.Split("/".ToArray());
+			if(parts.Length!=3)
 				return false;
 			int iv;
-			if(!Int32.TryParse(zoom[0], out iv))
+			if(!Int32.TryParse(parts[0], out iv))
 				return false;
-			if(double.IsNaN(parseDouble(zoom[1])))
+			if(double.IsNaN(parseDouble(parts[1])))
 				return false;
-			if(double.IsNaN(parseDouble(zoom[2])))
+			if(double.IsNaN(parseDouble(parts[2])))
 				return false;
 			return true;
 		}

@@ -71,8 +71,8 @@ namespace OSM.view
 			CoreWebView2EnvironmentOptions options = new CoreWebView2EnvironmentOptions();
 			// A null first argument uses the installed runtime, and the cache path becomes the
 			// browser's user data folder.
-			CoreWebView2Environment _coreWebEnviaomemt = await CoreWebView2Environment.CreateAsync(null,_cachePath,options);
-			await Browser_view.EnsureCoreWebView2Async(_coreWebEnviaomemt);
+			CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync(null,_cachePath,options);
+			await Browser_view.EnsureCoreWebView2Async(environment);
 			
 		}
 
