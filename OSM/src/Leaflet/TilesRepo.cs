@@ -22,14 +22,12 @@ namespace OSM.Leaflet {
 
 		public string mapPath(Tile tile)
 		{
-			string path=TilePathGenerator.Get(tile);
-			
-			string p=BasePath+Layer+path;
+			string p=BasePath+Layer+TilePathGenerator.Get(tile);
 			p=p.Replace("\\","//");
 			if(!UserFile.EnsurePathExist(p))
 			{
 				// Exceptions thrown here pass out of Get uncaught.
-				throw new System.Exception(p+" cannot be located");
+				throw new Exception(p+" cannot be located");
 			}
 			return p;
 		}
@@ -47,10 +45,10 @@ namespace OSM.Leaflet {
 		}
 		bool Download(Tile tile){
 			try{
-				System.Net.ServicePointManager.Expect100Continue = true;
+				ServicePointManager.Expect100Continue = true;
 				// These ServicePointManager settings are process-wide and apply to later
 				// connections too.
-				System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+				ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 				
 				using(WebClient client = new WebClient ()){
 					client.Headers.Add ("user-agent", "ZW_OSM;");

@@ -29,14 +29,13 @@ namespace OSM.MapService
 				var pos=baseLink.IndexOf(zoomAndPosition);
 				var prefix=baseLink.Substring(0,pos);
 
-				int zoomiStrLen=zoomAndPosition.Length;
-				var part2Start=pos+zoomiStrLen;
+				var part2Start=pos+zoomAndPosition.Length;
 				var postfix=baseLink.Substring(part2Start);
 
 				// Latitude goes before longitude: zoom 10 with center X 20.5, Y 50.25 gives
 				// "10/50.2500/20.5000".
-				string c_lon=Convert.ToString(center.X.ToString("0.0000",format()));
-				string c_lat=Convert.ToString(center.Y.ToString("0.0000",format()));
+				string c_lon=center.X.ToString("0.0000",format());
+				string c_lat=center.Y.ToString("0.0000",format());
 
 
 				var stb=new StringBuilder();
@@ -54,8 +53,7 @@ namespace OSM.MapService
 		}
 		protected string GetZoom()
 		{
-			var parts=getZoomAndPosition().Split("/".ToArray());
-			return parts[0];
+			return getZoomAndPosition().Split("/".ToArray())[0];
 		}
 		protected string getZoomAndPosition()
 		{
@@ -73,24 +71,23 @@ namespace OSM.MapService
 				start=start.Replace(start.Substring(0,pos+1),"");
 			// The first '&' piece that passes isZoomAndPositionParam is taken; First throws if
 			// none does.
-			var zoom_and_pos=start.Split("&".ToArray()).ToList().Where(p=>
+			return start.Split("&".ToArray()).ToList().Where(p=>
 				isZoomAndPositionParam(p)).First();
-			return zoom_and_pos.ToString();
 		}
 
 		protected bool isZoomAndPositionParam(string p)
 		{
 			// Needs exactly three pieces: an integer zoom and two numbers with '.' as the decimal
 			// separator.
-			var zoom=p.Split("/".ToArray());
-			if(zoom.Length!=3)
+			var parts=p.Split("/".ToArray());
+			if(parts.Length!=3)
 				return false;
 			int iv;
-			if(!Int32.TryParse(zoom[0], out iv))
+			if(!Int32.TryParse(parts[0], out iv))
 				return false;
-			if(double.IsNaN(parseDouble(zoom[1])))
+			if(double.IsNaN(parseDouble(parts[1])))
 				return false;
-			if(double.IsNaN(parseDouble(zoom[2])))
+			if(double.IsNaN(parseDouble(parts[2])))
 				return false;
 			return true;
 		}
