@@ -14,10 +14,10 @@ namespace WMS
             _CRSs = new List<WMSCoordinates>();
         }
 
-        public WMSCRSs(WMSCoordinates l)
+        public WMSCRSs(WMSCoordinates crs)
         {
             _CRSs = new List<WMSCoordinates>();
-            _CRSs.Add(l);
+            _CRSs.Add(crs);
         }
 
         public int Count
@@ -38,18 +38,18 @@ namespace WMS
         {
             get
             {
-                foreach (var style in _CRSs)
+                foreach (var crs in _CRSs)
                 {
-                    if (style.Value().Equals(key, StringComparison.InvariantCultureIgnoreCase))
-                        return style;
+                    if (crs.Value().Equals(key, StringComparison.InvariantCultureIgnoreCase))
+                        return crs;
                 }
                 throw new KeyNotFoundException();
             }
         }
 
-        public void Add(WMSCoordinates layer)
+        public void Add(WMSCoordinates crs)
         {
-            _CRSs.Add(layer);
+            _CRSs.Add(crs);
         }
 
         public List<string> Names

@@ -207,13 +207,13 @@ namespace WMS
             string crs = elem.Value;
             if (Capabilities.CRS.Names.Exists(n => n.Equals(crs, StringComparison.InvariantCultureIgnoreCase))) return;
             //wersje crs
-            WMSCoordinates WGS84 = new WGS84(Capabilities.Version);
+            WMSCoordinates wgs84 = new WGS84(Capabilities.Version);
             WMSCoordinates puwg = new PUWG1992(Capabilities.Version);
             WMSCoordinates crs84 = new CRS84(Capabilities.Version);
 
-            if (crs.Equals(WGS84.Value(), StringComparison.InvariantCultureIgnoreCase))
+            if (crs.Equals(wgs84.Value(), StringComparison.InvariantCultureIgnoreCase))
             {
-                Capabilities.CRS.Add(WGS84);
+                Capabilities.CRS.Add(wgs84);
                 return;
             }
             if (crs.Equals(puwg.Value(), StringComparison.InvariantCultureIgnoreCase))

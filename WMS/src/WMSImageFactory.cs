@@ -7,33 +7,33 @@ namespace WMS
     {
         public static WMSImage Create(string format)
         {
-            WMSImage responsege = null;
+            WMSImage image = null;
 
             if (format.Contains("png"))
             {
-                responsege = new WMSPng();
+                image = new WMSPng();
             }
             else if (format.Contains("jpeg"))
             {
-                responsege = new WMSJpeg();
+                image = new WMSJpeg();
             }
             else if (format.Contains("tiff"))
             {
-                responsege = new WMSTiff();
+                image = new WMSTiff();
             }
             else if (format.Contains("bmp"))
             {
-                responsege = new WMSBmp();
+                image = new WMSBmp();
             }
             else if (format.Contains("gif"))
             {
-                responsege = new WMSGif();
+                image = new WMSGif();
             }
             else if (format.Contains("svg"))
             {
-                responsege = new WMSSvg();
+                image = new WMSSvg();
             }
-            return responsege;
+            return image;
         }
     }
 

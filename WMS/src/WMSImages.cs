@@ -26,18 +26,18 @@ namespace WMS
         {
             get
             {
-                foreach (var style in _images)
+                foreach (var image in _images)
                 {
-                    if (style.Value().Equals(key, StringComparison.InvariantCultureIgnoreCase))
-                        return style;
+                    if (image.Value().Equals(key, StringComparison.InvariantCultureIgnoreCase))
+                        return image;
                 }
                 throw new KeyNotFoundException();
             }
         }
 
-        public void Add(WMSImage layer)
+        public void Add(WMSImage image)
         {
-            _images.Add(layer);
+            _images.Add(image);
         }
 
         public WMSImages()
@@ -45,10 +45,10 @@ namespace WMS
             _images = new List<WMSImage>();
         }
 
-        public WMSImages(WMSImage l)
+        public WMSImages(WMSImage image)
         {
             _images = new List<WMSImage>();
-            _images.Add(l);
+            _images.Add(image);
         }
 
         public override string Label()

@@ -27,9 +27,9 @@ namespace WMS
         {
             if (styles == null) return;
             if(styles._styles == null) { Add(""); return; }
-            foreach(var WMSStyle in styles._styles)
+            foreach(var style in styles._styles)
             {
-                Add(WMSStyle);
+                Add(style);
             }
         }
 
