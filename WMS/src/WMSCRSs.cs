@@ -60,8 +60,7 @@ namespace WMS
 
                 for (int i = 0; i < _CRSs.Count; i++)
                 {
-                    WMSCoordinates val = _CRSs[i];
-                    strings.Add(val.Value());
+                    strings.Add(_CRSs[i].Value());
                 }
 
                 return strings;

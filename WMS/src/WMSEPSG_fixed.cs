@@ -14,8 +14,7 @@ namespace WMS
         }
         public WMSEPSG_fixed(WMSVersion v, ProjectionInfo epsg) : base(v)
         {
-            string code = epsg.AuthorityCode.ToString();
-            _epsg = code;
+            _epsg = epsg.AuthorityCode.ToString();
         }
 
         public override string EPSG()

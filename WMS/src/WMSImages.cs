@@ -81,8 +81,7 @@ namespace WMS
 
                 for (int i = 0; i < _images.Count; i++)
                 {
-                    WMSImage val = _images[i];
-                    strings.Add(val.Value());
+                    strings.Add(_images[i].Value());
                 }
 
                 return strings;

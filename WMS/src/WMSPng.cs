@@ -13,8 +13,7 @@ namespace WMS
 
         public override string ToString()
         {
-            WMSTransparent wmsTransparent = new WMSTransparent(true);
-            return base.ToString() + "&" + wmsTransparent.ToString();
+            return base.ToString() + "&" + new WMSTransparent(true).ToString();
         }
     }
     }

@@ -33,8 +33,7 @@ namespace WMS
             get
             {
                 WMSCapabilitiesReader capabilitiesReader = new WMSCapabilitiesReader();
-                var o = capabilitiesReader.Load(_client.Targetpath);
-                return o as WMS.WMSCapabilities;
+                return capabilitiesReader.Load(_client.Targetpath) as WMSCapabilities;
             }
         }
 
