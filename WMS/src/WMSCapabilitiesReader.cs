@@ -24,14 +24,11 @@ namespace WMS
             {
                 while (reader.Read())
                 {
-                    XmlNodeType nType = reader.NodeType;
-
-                    if (nType == XmlNodeType.Element)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
                         if (reader.Name == "WMS_Capabilities" || reader.Name == "WMT_MS_Capabilities")
                         {
-                            string val = reader.GetAttribute("version");
-                            encodeVersion(val);
+                            encodeVersion(reader.GetAttribute("version"));
                             continue;
                         }
 
@@ -49,8 +46,7 @@ namespace WMS
 
                             if (el != null && el.Name.LocalName == "Layer")
                             {
-                                IGisLayer layer = encodeLayer(el);
-                                Capabilities.Layers = layer as GisLayers;
+                                Capabilities.Layers = encodeLayer(el) as GisLayers;
                             }
                             continue;
                         }
@@ -95,13 +91,11 @@ namespace WMS
 
                 if (val == "MaxWidth")
                 {
-                    string value = xlayer.Value;
-                    Capabilities.Width = new WMSParam_Txt(val, value);
+                    Capabilities.Width = new WMSParam_Txt(val, xlayer.Value);
                 }
                 if (val == "MaxHeight")
                 {
-                    string value = xlayer.Value;
-                    Capabilities.Height = new WMSParam_Txt(val, value);
+                    Capabilities.Height = new WMSParam_Txt(val, xlayer.Value);
                 }
                 if (val == "Title")
                 {
@@ -132,8 +126,7 @@ namespace WMS
                     //rekurencja
                     if (val == "Layer")
                     {
-                        IGisLayer layer = encodeLayer(xlayer);
-                        layers.Add(layer);
+                        layers.Add(encodeLayer(xlayer));
                         continue;
                     }
                     if (val == "Name")
@@ -234,11 +227,9 @@ namespace WMS
         {
             BBox bbox = new BBox(0, 0, 0, 0);
 
-            CultureInfo culture = CultureInfo.InvariantCulture;
-
             try
             {
-                NumberFormatInfo formatter = (NumberFormatInfo)culture.NumberFormat.Clone();
+                NumberFormatInfo formatter = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
                 formatter.NumberDecimalSeparator = ".";
 
                 foreach (XElement xbnd in xlayer.Elements())
