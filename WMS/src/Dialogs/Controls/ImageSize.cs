@@ -23,7 +23,7 @@ namespace WMS.Dialogs.Controls
             tip.SetToolTip(height, texts.get("IDS_image_sizeY_edit_tooltip"));
             foreach (var box in new[] { width, height })
             {
-                box.Items.AddRange(sizes.Select(s => (object)s.ToString()).ToArray());
+                box.Items.AddRange(sizes.Select(s => s.ToString()).ToArray());
                 if (sizes.Count > 0) box.SelectedIndex = 0;
             }
             Controls.AddRange(new Control[] { width, new Label { Text = "x", Location = new Point(84, 17), Size = new Size(14, 16) }, height });
