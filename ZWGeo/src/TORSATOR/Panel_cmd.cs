@@ -10,7 +10,7 @@ namespace TORSATOR
         }
 
         [ZwSoft.ZwCAD.Runtime.CommandMethod(commandName)]
-        public static void GML_Import()
+        public static void ShowPanel()
         {
             ZWGeo.ZWGeo_Panel_mem.Enable();
             ZWGeo.ZWGeo_Panel.Initialize();

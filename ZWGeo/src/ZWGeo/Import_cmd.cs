@@ -28,7 +28,7 @@ namespace ZWGeo
         }
 
         [ZwSoft.ZwCAD.Runtime.CommandMethod(commandName)]
-        public static void GML_Import()
+        public static void Import()
         {
             Import_cmd cmd = new Import_cmd();
             if (cmd.initialize() != ErrorStatus.OK)
