@@ -80,8 +80,7 @@ namespace TORSATOR
 
 		private void evaluate()
 		{
-			var sbaspt = new Shp_SelectorByArea(Item);
-			sbaspt.Evaluate();
+			new Shp_SelectorByArea(Item).Evaluate();
 		}
 	}
 }

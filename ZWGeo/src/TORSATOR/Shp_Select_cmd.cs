@@ -71,9 +71,7 @@ namespace TORSATOR
 
             ZWPrinter.Print(Query);
             
-            var r = ss.Select(Query);
-
-            SelectorByObjectIds.Select(r);
+            SelectorByObjectIds.Select(ss.Select(Query));
         }
 
 		private void finalize()

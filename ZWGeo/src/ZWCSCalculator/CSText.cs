@@ -12,8 +12,7 @@ namespace ZWCSCalculator
         static GIS.Gis_Texts gis_Texts = new GIS.Gis_Texts();
         public static string Get(string ID)
         {
-            CSText caller = new CSText();
-            return caller.get(ID);
+            return new CSText().get(ID);
         }
 
         public string get(string ID)

@@ -10,8 +10,7 @@ namespace ZWGeo
 
         public static string Get(string ID)
         {
-            ZWGeo_Txt caller = new ZWGeo_Txt();
-            return caller.get(ID);
+            return new ZWGeo_Txt().get(ID);
         }
 
         public string get(string ID)

@@ -52,9 +52,7 @@ namespace ZWMS
                 if (!e.Erased || !(obj is RasterImage))
                     return;
 
-                ZWMS_Map_Eraser eraser = new ZWMS_Map_Eraser(obj, texts, ref _log);
-                
-                eraser.Erase();
+                new ZWMS_Map_Eraser(obj, texts, ref _log).Erase();
             }
             catch (SystemException exc)
             {
