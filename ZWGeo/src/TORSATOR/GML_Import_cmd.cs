@@ -69,7 +69,7 @@ namespace TORSATOR
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.DefaultExt = "GML";
 
-            if (ofd.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            if (ofd.ShowDialog() != DialogResult.OK)
             {
                 ofd.Dispose();
                 return ErrorStatus.Cancel;

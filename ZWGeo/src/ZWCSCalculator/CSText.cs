@@ -43,7 +43,7 @@ namespace ZWCSCalculator
             {
                 string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\CSCalc_LP.dll";
                 System.Reflection.Assembly a = System.Reflection.Assembly.UnsafeLoadFrom(path);
-                resourceManager = new System.Resources.ResourceManager("LP.Properties.Resources", a);
+                resourceManager = new ResourceManager("LP.Properties.Resources", a);
             }
             catch (Exception e)
             {

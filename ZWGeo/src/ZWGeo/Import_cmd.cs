@@ -27,7 +27,7 @@ namespace ZWGeo
             }
         }
 
-        [ZwSoft.ZwCAD.Runtime.CommandMethod(commandName)]
+        [CommandMethod(commandName)]
         public static void Import()
         {
             Import_cmd cmd = new Import_cmd();
@@ -39,7 +39,7 @@ namespace ZWGeo
        
         private void evaluate()
         {
-            TORSATOR.WFS.ZWWFS_Import_Form frm = new ZWWFS_Import_Form(new TorsaTor_Text(), servers, NamedProjections.Read(ZWGeoApp.NamedProjectionsPath), ZW_CRS.ActiveCRS.CRS, new GisImport_Log(newLog(), commandName));
+            ZWWFS_Import_Form frm = new ZWWFS_Import_Form(new TorsaTor_Text(), servers, NamedProjections.Read(ZWGeoApp.NamedProjectionsPath), ZW_CRS.ActiveCRS.CRS, new GisImport_Log(newLog(), commandName));
             frm.ShowDialog();
         }
 

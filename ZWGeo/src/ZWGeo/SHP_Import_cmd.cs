@@ -20,11 +20,11 @@ namespace ZWGeo
             return commandName;
         }
 
-        [ZwSoft.ZwCAD.Runtime.CommandMethod(commandName)]
+        [CommandMethod(commandName)]
         public static void DrawSHP()
         {
             SHP_Import_cmd  cmd = new SHP_Import_cmd();
-            if (cmd.Init() != ZwSoft.ZwCAD.Runtime.ErrorStatus.OK)
+            if (cmd.Init() != ErrorStatus.OK)
                 return;
             
             cmd.evaluate();
@@ -37,34 +37,34 @@ namespace ZWGeo
             get
             {
                 if (_options == null)
-                    _options = new TORSATOR.SHP_Import_Default_options();
+                    _options = new SHP_Import_Default_options();
 
                 return _options;
             }
             set { _options = value; }
         }
 
-        public override ZwSoft.ZwCAD.Runtime.ErrorStatus Init()
+        public override ErrorStatus Init()
         {
-            ZwSoft.ZwCAD.Runtime.ErrorStatus status = base.Init();
-            if (status != ZwSoft.ZwCAD.Runtime.ErrorStatus.OK)
+            ErrorStatus status = base.Init();
+            if (status != ErrorStatus.OK)
                 return status;
 
-            var dlg = new TORSATOR.TorsaTor_Import_dlg(NamedProjections.Read(ZWGeoApp.NamedProjectionsPath), ZWGeoApp.PrjFilesPath, ZWGeoApp.LibrariesPath);
+            var dlg = new TorsaTor_Import_dlg(NamedProjections.Read(ZWGeoApp.NamedProjectionsPath), ZWGeoApp.PrjFilesPath, ZWGeoApp.LibrariesPath);
             dlg.Options = Options;
 
             if (dlg.ShowDialog() != DialogResult.OK)
-                return ZwSoft.ZwCAD.Runtime.ErrorStatus.UserBreak;
+                return ErrorStatus.UserBreak;
 
             Options = dlg.Options;
-            return ZwSoft.ZwCAD.Runtime.ErrorStatus.OK;
+            return ErrorStatus.OK;
         }
 
         private void evaluate()
         {
             importer = new SHP_Importer(Options.SelectedPath);
             importer.Options = Options;
-            if (importer.Initialize() != ZwSoft.ZwCAD.Runtime.ErrorStatus.OK)
+            if (importer.Initialize() != ErrorStatus.OK)
                 return;
 
             importer.Evaluate();

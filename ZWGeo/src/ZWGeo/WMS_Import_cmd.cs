@@ -19,7 +19,7 @@ namespace ZWGeo
             return commandName;
         }
 
-        GIS.GisServers servers
+        GisServers servers
         {
             get
             {
@@ -45,7 +45,7 @@ namespace ZWGeo
             }
         }
 
-        [ZwSoft.ZwCAD.Runtime.CommandMethod(commandName)]
+        [CommandMethod(commandName)]
         public static void Import()
         {
             WMS_Import_cmd cmd = new WMS_Import_cmd();
@@ -56,10 +56,10 @@ namespace ZWGeo
             cmd.finalize();
         }
 
-        public override ZwSoft.ZwCAD.Runtime.ErrorStatus Init()
+        public override ErrorStatus Init()
         {
-            ZwSoft.ZwCAD.Runtime.ErrorStatus status = base.Init();
-            if (status != ZwSoft.ZwCAD.Runtime.ErrorStatus.OK)
+            ErrorStatus status = base.Init();
+            if (status != ErrorStatus.OK)
                 return status;
 
            
@@ -69,9 +69,9 @@ namespace ZWGeo
             TORSATOR.WMS.ZWWMS_Import_Form dlg = new TORSATOR.WMS.ZWWMS_Import_Form(new WMS_Text(), servers, mapsPath, prjs, ZW_CRS.ActiveCRS.CRS, sizes,new GisImport_Log(newLog(),""));
              
             if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
-                return ZwSoft.ZwCAD.Runtime.ErrorStatus.UserBreak;
+                return ErrorStatus.UserBreak;
 
-            return ZwSoft.ZwCAD.Runtime.ErrorStatus.OK;
+            return ErrorStatus.OK;
         }
 
         private Logger newLog()

@@ -17,8 +17,8 @@ namespace ZWGeo
         {
            
             panel = new PaletteSet(applicationName);
-            panel.DockEnabled = ZwSoft.ZwCAD.Windows.DockSides.Top | ZwSoft.ZwCAD.Windows.DockSides.Left;
-            panel.Dock = ZwSoft.ZwCAD.Windows.DockSides.Left;
+            panel.DockEnabled = DockSides.Top | DockSides.Left;
+            panel.Dock = DockSides.Left;
             panel.TitleBarLocation = PaletteSetTitleBarLocation.Standard;
             panel.Style = PaletteSetStyles.ShowAutoHideButton | PaletteSetStyles.ShowPropertiesMenu | PaletteSetStyles.ShowCloseButton | PaletteSetStyles.NameEditable | PaletteSetStyles.Snappable | PaletteSetStyles.UsePaletteNameAsTitleForSingle;
             
@@ -27,7 +27,7 @@ namespace ZWGeo
             panel.Size = new System.Drawing.Size(350, 500);
             panel.Visible = true;
 
-            panel.Dock = ZwSoft.ZwCAD.Windows.DockSides.Left;
+            panel.Dock = DockSides.Left;
          }
     }
     public class ZWGeo_Panel

@@ -24,7 +24,7 @@ namespace ZWGeo
         {
             try
             {
-                string[] lines = System.IO.File.ReadAllLines(path());
+                string[] lines = File.ReadAllLines(path());
                 
                 foreach (string line in lines )
                 {

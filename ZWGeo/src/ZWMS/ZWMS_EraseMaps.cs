@@ -19,7 +19,7 @@ namespace ZWMS
     {
         static ITextProvider texts;
 
-        static GIS.Utils.GisImport_Log _log;
+        static GisImport_Log _log;
         public static void Initialize(ITextProvider txts, GisImport_Log log)
         {
             texts = txts;
@@ -67,7 +67,7 @@ namespace ZWMS
     {
         ITextProvider texts;
         string rasterImagePath;
-        public ZWMS_Map_Eraser(DBObject obj, ITextProvider txts, ref GIS.Utils.GisImport_Log log)
+        public ZWMS_Map_Eraser(DBObject obj, ITextProvider txts, ref GisImport_Log log)
             : base(obj, ref log)
         {
             texts = txts;
@@ -106,7 +106,7 @@ namespace ZWMS
                 
                 return EraseFile();
             }
-            catch (System.SystemException e)
+            catch (SystemException e)
             {
                 _log.Exception(e);
             }
@@ -131,7 +131,7 @@ namespace ZWMS
         {
            
            
-            return MessageBox.Show(texts.get("IDS_MapEraseReactor_prompt"), "", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes;
+            return MessageBox.Show(texts.get("IDS_MapEraseReactor_prompt"), "", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes;
            
         }
 
@@ -139,7 +139,7 @@ namespace ZWMS
 
     class ZWMS_MapDef_Eraser : ZWMS_Map
     {
-        private ZWMS_MapDef_Eraser(DBObject obj, ref GIS.Utils.GisImport_Log log)
+        private ZWMS_MapDef_Eraser(DBObject obj, ref GisImport_Log log)
             : base(obj, ref log)
         {
         }
@@ -199,7 +199,7 @@ namespace ZWMS
             {
                 return false;
             }
-            catch (System.SystemException e)
+            catch (SystemException e)
             {
                 _log.Exception(e);
             }
@@ -211,9 +211,9 @@ namespace ZWMS
     public class ZWMS_Map
     {
         protected DBObject _map;
-        protected GIS.Utils.GisImport_Log _log;
+        protected GisImport_Log _log;
 
-        public ZWMS_Map(DBObject obj, ref GIS.Utils.GisImport_Log log)
+        public ZWMS_Map(DBObject obj, ref GisImport_Log log)
         {
             _map = obj;
             _log = log;

@@ -15,10 +15,10 @@ namespace ZWMS
     public class ZWMS_Module
     {
         public static PaletteSet _panel;
-        public static void Initialize( Library.ITextProvider txts, GIS.Utils.GisImport_Log log)
+        public static void Initialize( ITextProvider txts, GIS.Utils.GisImport_Log log)
         {
             EraseMaps_Reactor.Initialize(txts, log);
-            WMS.WMSPrinter._printer = new WMS.ZWMS_Printer();
+            WMSPrinter._printer = new ZWMS_Printer();
            
         }
 
