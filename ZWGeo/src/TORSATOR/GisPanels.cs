@@ -84,7 +84,7 @@ namespace TORSATOR
             _warning.Visible = items.Count == 0;
             if (items.Count == 0)
                 return;
-            _list.Items.Add(Row(TorsaTor_Text.Get("IDS_Table_Label"), items.Select(i => (object)i.Table)));
+            _list.Items.Add(Row(TorsaTor_Text.Get("IDS_Table_Label"), items.Select(i => i.Table)));
             foreach (var field in items.SelectMany(i => i.Values.Keys).Distinct())
                 _list.Items.Add(Row(field, items.Select(i => i.Values.ContainsKey(field) ? i.Values[field] : null)));
         }

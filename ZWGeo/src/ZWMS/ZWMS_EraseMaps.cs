@@ -155,7 +155,7 @@ namespace ZWMS
                         return "";
 
                     RasterImageDef raster = tr.GetObject(img.ImageDefId, OpenMode.ForRead) as RasterImageDef;
-                    string fname = raster.ActiveFileName; ;
+                    string fname = raster.ActiveFileName;
 
                     tr.Commit();
                     return fname;
