@@ -12,8 +12,7 @@ namespace ZWCSCalculator
         static GIS.Gis_Texts gis_Texts = new GIS.Gis_Texts();
         public static string Get(string ID)
         {
-            CSText caller = new CSText();
-            return caller.get(ID);
+            return new CSText().get(ID);
         }
 
         public string get(string ID)
@@ -44,7 +43,7 @@ namespace ZWCSCalculator
             {
                 string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\CSCalc_LP.dll";
                 System.Reflection.Assembly a = System.Reflection.Assembly.UnsafeLoadFrom(path);
-                resourceManager = new System.Resources.ResourceManager("LP.Properties.Resources", a);
+                resourceManager = new ResourceManager("LP.Properties.Resources", a);
             }
             catch (Exception e)
             {
